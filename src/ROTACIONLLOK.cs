@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ROTACIONLLOK : MonoBehaviour 
+{
+}//fin de la clase
