@@ -1,7 +1,6 @@
 #region
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
 #endregion
 
 public class IAPManager : MonoBehaviour, IStoreListener

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.Utility;
 using UnityEngine.Advertisements;
 
 public class Iappai : MonoBehaviour

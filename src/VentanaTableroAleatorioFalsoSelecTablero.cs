@@ -127,6 +127,8 @@ public class VentanaTableroAleatorioFalsoSelecTablero : MonoBehaviour
 
     public void AbrirVentanaSELECTABLERO()
     {
+        GetComponent<VentanaTablerosMiniVentanas>().MiniVentanaSelecTablero.SetActive(true);
+        ActualizarVentanaTableros();
     }
 
     /// <summary>

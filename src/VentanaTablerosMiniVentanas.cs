@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 public class VentanaTablerosMiniVentanas : MonoBehaviour
 {
     //mini ventanas: cambiar nombre, agregar tablero y eliminar tablero
