@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class VentanaDados : MonoBehaviour
+{
+    [Header("TEXTOS TEXTOS TEXTOS")]
+    public string TextoDado = "Dado";
+}
