@@ -454,6 +454,8 @@ public static class Programa
         if (!contenedor.activeInHierarchy) throw new InvalidOperationException("los destinos de la flecha no están a la vista");
         if (d < 0 || d > 7) throw new ArgumentException("los destinos van de 0 a 7");
         Transform marcador = contenedor.transform.GetChild(d);
+        // With 1 arrow only the highlight d + 8 is on
+        if (!marcador.gameObject.activeInHierarchy) marcador = contenedor.transform.GetChild(d + 8);
         if (!marcador.gameObject.activeInHierarchy) throw new InvalidOperationException("el destino " + d + " no está a la vista");
         Click(cam, marcador);
     }

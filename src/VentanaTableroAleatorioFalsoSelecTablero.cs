@@ -306,8 +306,7 @@ public class VentanaTableroAleatorioFalsoSelecTablero : MonoBehaviour
                 // Si apuntó en ese tableros en específico, colorear todo
                 if (Datos.IndiceTamanio == Posicion[i] && Datos.TableroSeleccionado == ii)
                 {
-                    // This log prints the outer loop index, not the board size.
-                    print("(" + i + "x" + i + ") Tablero seleccionado: " + ii);
+                    print("(" + Posicion[i] + "x" + Posicion[i] + ") Tablero seleccionado: " + ii);
 
                     // Only one button can match, because size and index together are unique. The
                     // last match is kept as ObjBotonMarcado.
