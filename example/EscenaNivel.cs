@@ -211,6 +211,9 @@ public static class EscenaNivel
             int indice = i;
             Button b = Boton("BotonCambiar" + i, ventanaCambiar.transform, "Cambiar" + i, () => juego.MetodoCambiarDePosicion(indice));
             b.GetComponent<Image>().color = ColoresJugadores[i];
+            // Hidden until the window shows the other players' buttons (a 4th player's too only in a 4-player match).
+            b.gameObject.SetActive(false);
+            b.transform.localPosition = new Vector3(-150f + 100f * i, 0, 0);
             botonesCambiar[i] = b.gameObject;
         }
         GameObject botonFalsoYo = Arte.Objeto("BotonFalsoYo", ventanaCambiar.transform);
@@ -246,11 +249,16 @@ public static class EscenaNivel
         Arte.Texto("TextoNombreGanador", panel.transform);
         canvasTextos[14] = Arte.Texto("TextoEmpate", panel.transform);
         canvasTextos[15] = Arte.Texto("TextoNadiePuedeJugar", panel.transform);
-        Button botonGuardarTablero = Boton("BotonGuardarTablero", panel.transform, "GuardarTablero", () => guardarTablero.BotonGuardarTablero());
+        // The "save board" button opens the save-board window (closed by Escape) and saves the board.
+        GameObject miniGuardarTablero = Arte.Objeto("MiniVentanaGuardarTableroAleatorio", ventanaGanador.transform, false);
+        Button botonGuardarTablero = Boton("BotonGuardarTablero", panel.transform, "GuardarTablero", () =>
+        {
+            miniGuardarTablero.SetActive(true);
+            guardarTablero.BotonGuardarTablero();
+        });
         botonGuardarTablero.gameObject.SetActive(false);
         Text textoMenu = Etiqueta(Boton("BotonGanadorMenu", panel.transform, "GanadorMenu", () => pausa.BOTONVentanaGANADOREMPATEMenu()));
         canvasTextos[12] = Etiqueta(Boton("BotonGanadorReiniciar", panel.transform, "GanadorReiniciar", () => pausa.BOTONVentanaGANADOREMPATEReiniciar()));
-        GameObject miniGuardarTablero = Arte.Objeto("MiniVentanaGuardarTableroAleatorio", ventanaGanador.transform, false);
 
         // ---------------- Inspector values.
         idioma.TextosIdiomas = new TextAsset[] { Arte.Idioma("nivel_es.txt"), Arte.Idioma("nivel_en.txt") };

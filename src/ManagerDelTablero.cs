@@ -38,12 +38,11 @@ public class ManagerDelTablero : MonoBehaviour
         ModoAleatorio = GetBool("ModoAleatorioasd123", ModoAleatorio);
 
 
-        // The existence of this folder alone decides whether a match is resumed; it is created
-        // when a new random board is saved, so a random match started once is resumed on the next
-        // run.
-        if (Directory.Exists(Application.persistentDataPath + "/Partida guardada"))
+        // A match is resumed when this folder exists and its saved match loads; the folder is
+        // created when a new random board is saved, so a random match started once is resumed on
+        // the next run. A saved match that can't be read starts a new match.
+        if (Directory.Exists(Application.persistentDataPath + "/Partida guardada") && GetComponent<ManagerJuego>().CargarAutomaticamente())
         {
-            GetComponent<ManagerJuego>().CargarAutomaticamente();
             // On resume the board size comes from the saved match data, not from PlayerPrefs, so
             // the random board is rebuilt with the prefab it was generated on.
             int Tam = GetComponent<ManagerJuego>().Datos.TamanioDelTableroGeneradoAleatoriamente;

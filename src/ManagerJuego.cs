@@ -150,9 +150,13 @@ public class ManagerJuego : MonoBehaviour {
         print("[5 ESTRELLAS]Guarde automaticamente, ModoDeGuardado: " + ModoDeGuardado);
     }
 
-    public void CargarAutomaticamente()
+    public bool CargarAutomaticamente()
     {
-        Cargar();
+        // A saved match that can't be read is not resumed: the level starts a new one.
+        if (!Cargar())
+        {
+            return false;
+        }
 
         // The modes match the values written by GuardarAutomaticamente.
         if(Datos.MODODEGUARDADO == 1)
@@ -203,6 +207,8 @@ public class ManagerJuego : MonoBehaviour {
             FichasJugadores[i].position = new Vector3(Datos.DatosDeCadaJugador[i].PosicionDeEstaFichaX, Datos.DatosDeCadaJugador[i].PosicionDeEstaFichaY, Datos.DatosDeCadaJugador[i].PosicionDeEstaFichaZ);
 
             FichasJugadores[i].eulerAngles = new Vector3(Datos.DatosDeCadaJugador[i].RotacionDeEstaFichaX, Datos.DatosDeCadaJugador[i].RotacionDeEstaFichaY, Datos.DatosDeCadaJugador[i].RotacionDeEstaFichaZ);
+
+            FichasJugadores[i].gameObject.SetActive(true);
         }
 
         Camara.position = new Vector3(Datos.CamaraPosX, Datos.CamaraPosY, Datos.CamaraPosZ);
@@ -213,6 +219,7 @@ public class ManagerJuego : MonoBehaviour {
         // otherwise it would turn the camera back to its previous angles.
         GetComponent<ZoomYOrbitarCamara>().currentX = Datos.CamaraRotY;
         GetComponent<ZoomYOrbitarCamara>().currentY = Datos.CamaraRotX;
+        return true;
     }
 
     private void ModoDeGuardado2Ejecutar()
@@ -243,7 +250,7 @@ public class ManagerJuego : MonoBehaviour {
     /// <summary>
     /// Carga los datos guardados: Posiciones y rotaciones de los jugadores y del Dado, etc...
     /// </summary>
-    public void Cargar()
+    public bool Cargar()
     {
         if (File.Exists(Application.persistentDataPath + "/Partida guardada/DadosDeLaPartidaGuardada.d"))
         {
@@ -255,6 +262,7 @@ public class ManagerJuego : MonoBehaviour {
                 Datos = JsonUtility.FromJson<MiKlase>(json);
 
                 print("Cargue: /Partida guardada/DadosDeLaPartidaGuardada.d");
+                return true;
             }
             catch (System.ArgumentException)
             {
@@ -265,6 +273,7 @@ public class ManagerJuego : MonoBehaviour {
         {
             print("No puedo cargar '/Partida guardada/DadosDeLaPartidaGuardada.d', falta guardar primero");
         }
+        return false;
     }
     #endregion //FIN - Guardar y Cargar //////////////////////////////////////////////--------------------------------------******++++++
 
