@@ -194,7 +194,7 @@ public static class EscenaMenu
 
         jugadores.Humanos = new[] { true, false, false, false };
         jugadores.TextosHumanoIA = new Text[4];
-        for (int i = 0; i < 4; i++) jugadores.TextosHumanoIA[i] = Arte.Texto("HumanoIA " + i);
+        for (int i = 0; i < 4; i++) jugadores.TextosHumanoIA[i] = Arte.Texto("HumanoIA " + i, null, jugadores.Humanos[i] ? "Humano" : "IA");
         extrillas.BoolCheckMark = Arte.Objeto("MarcaColorAleatorio", null, false);
 
         // Tutorial: los lugares de cada paso del marco rojo, cada uno bajo un panel
