@@ -54,7 +54,7 @@ public class MenuAjustesPruebas
         Assert.Equal("Language", idioma.CanvasTextos[0].text);
         // The rest comes from the delayed refresh (0.05 s and 0.1 s)
         Assert.Equal("Jugar", idioma.CanvasTextos[1].text);
-        Assert.Equal("", S<VentanaJugadores>().TextosHumanoIA[0].text);
+        Assert.Equal("Humano", S<VentanaJugadores>().TextosHumanoIA[0].text);
         Host.Run(0.2f);
         Assert.Equal("Play", idioma.CanvasTextos[1].text);
         Assert.Equal("Back", idioma.TextoAtras.text);
