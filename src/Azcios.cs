@@ -11,7 +11,7 @@ public class Azcios : MonoBehaviour
             print("[X] Azcios: sin anuncios");
             return;
         }
-        Advertisement.Initialize("3471365", true);
+        Advertisement.Initialize("0000000", true);
     }
 
     public void MostrarAnuncio()

@@ -34,11 +34,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        bool isEnabled = true;
         Material shared;
         [NonSerialized] Material instance;
-
-        public bool enabled { get => isEnabled; set => isEnabled = value; }
 
         public Material sharedMaterial
         {

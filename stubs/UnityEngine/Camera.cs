@@ -4,10 +4,8 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        float fov = 60f;
-
         // Vertical, in degrees.
-        public float fieldOfView { get => fov; set => fov = value; }
+        float fov = 60f;
 
         // Half the view's height and width at distance 1.
         Vector2 HalfExtent

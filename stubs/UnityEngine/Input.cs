@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), before = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         internal static readonly HashSet<KeyCode> next = new HashSet<KeyCode>();
         internal static Vector3? nextMouse;
 
@@ -14,9 +14,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => before.Contains(key) && !down.Contains(key);
-        public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
 
         internal static void BeginFrame()
         {
@@ -28,15 +25,12 @@ namespace UnityEngine
 
         internal static void EndFrame()
         {
-            before.Clear();
-            before.UnionWith(down);
             down.Clear();
         }
 
         internal static void Reset()
         {
             down.Clear();
-            before.Clear();
             next.Clear();
             nextMouse = null;
             mousePosition = Vector3.zero;
@@ -47,14 +41,11 @@ namespace UnityEngine
     // Unity's key names and numbers.
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Escape = 27,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
         Menu = 319,
-        Mouse0 = 323, Mouse1, Mouse2,
+        Mouse0 = 323,
     }
 
     public static class Screen

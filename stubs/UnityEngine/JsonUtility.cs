@@ -42,22 +42,6 @@ namespace UnityEngine
             return obj;
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (objectToOverwrite == null) throw new ArgumentNullException(nameof(objectToOverwrite));
-            Parse(() =>
-            {
-                using JsonDocument doc = JsonDocument.Parse(json ?? "");
-                if (doc.RootElement.ValueKind != JsonValueKind.Object) throw new JsonException("A JSON object was expected.");
-                foreach (JsonProperty p in doc.RootElement.EnumerateObject())
-                {
-                    FieldInfo f = objectToOverwrite.GetType().GetField(p.Name, BindingFlags.Instance | BindingFlags.Public);
-                    if (f != null && !f.IsInitOnly && !f.IsNotSerialized) f.SetValue(objectToOverwrite, p.Value.Deserialize(f.FieldType, compact));
-                }
-                return null;
-            });
-        }
-
         static object Parse(Func<object> read)
         {
             try { return read(); }

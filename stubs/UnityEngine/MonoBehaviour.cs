@@ -17,14 +17,9 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Runtime.AddInvoke(this, methodName, time, repeatRate);
 
-        public void CancelInvoke() => Runtime.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Runtime.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Runtime.IsInvoking(this, methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => Runtime.StopCoroutines(c => c == routine);
-        public void StopCoroutine(IEnumerator routine) => Runtime.StopCoroutines(c => c.routine == routine);
-        public void StopAllCoroutines() => Runtime.StopCoroutines(c => c.owner == this);
     }
 
     public class YieldInstruction { }
@@ -36,20 +31,13 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    // Waits the given seconds of unscaled time.
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-
     // A running coroutine; yield it to wait until it ends.
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal int readyFrame;
-        internal double until, untilRealtime;
+        internal double until;
         internal Coroutine waitFor;
         internal bool done;
 

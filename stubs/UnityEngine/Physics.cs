@@ -18,23 +18,17 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        internal RaycastHit(Collider collider, Vector3 point, float distance)
+        internal RaycastHit(Collider collider)
         {
             this.collider = collider;
-            this.point = point;
-            this.distance = distance;
         }
 
         public Collider collider { get; }
         public Transform transform => collider?.transform;
-        public Vector3 point { get; }
-        public float distance { get; }
     }
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity);
-
         // The nearest enabled BoxCollider of an active scene object that the ray enters within maxDistance.
         // Boxes are axis-aligned: centre transform.TransformPoint(center), half size size/2 * |lossyScale|.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
@@ -53,7 +47,7 @@ namespace UnityEngine
                     if (t >= 0f && t <= maxDistance && t < best)
                     {
                         best = t;
-                        hitInfo = new RaycastHit(box, ray.origin + ray.direction * t, t);
+                        hitInfo = new RaycastHit(box);
                     }
                 }
             }
@@ -98,22 +92,18 @@ namespace UnityEngine
     public enum RigidbodyConstraints
     {
         None = 0,
-        FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112,
-        FreezeAll = 126,
+        FreezePosition = 14,
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
     }
 
     // Holds what the scripts set; nothing moves it.
     public class Rigidbody : Component
     {
-        Vector3 linearVelocity, spin;
+        Vector3 linearVelocity;
         RigidbodyConstraints frozen;
-        bool kinematic;
 
         public Vector3 velocity { get => linearVelocity; set => linearVelocity = value; }
-        public Vector3 angularVelocity { get => spin; set => spin = value; }
         public RigidbodyConstraints constraints { get => frozen; set => frozen = value; }
-        public bool isKinematic { get => kinematic; set => kinematic = value; }
         public void AddForce(Vector3 force) { }
     }
 }

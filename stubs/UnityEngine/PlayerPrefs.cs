@@ -72,18 +72,6 @@ namespace UnityEngine
             return d.Ints.ContainsKey(key) || d.Floats.ContainsKey(key) || d.Strings.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key) => Write(Without(key));
-        public static void DeleteAll()
-        {
-            Store d = Data;
-            d.Ints.Clear();
-            d.Floats.Clear();
-            d.Strings.Clear();
-            Write(d);
-        }
-
-        public static void Save() => Write(Data);
-
         internal static void Forget()
         {
             store = null;

@@ -280,9 +280,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string name) =>
             invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name));
 
-        internal static bool IsInvoking(MonoBehaviour owner, string name) =>
-            invokes.Any(i => i.owner == owner && i.name == name);
-
         // Due invokes in order of due time; they fire on disabled behaviours too.
         static void InvokePhase()
         {
@@ -335,12 +332,11 @@ namespace UnityEngine
             catch (Exception e) { LogException(e); more = false; }
             if (!more) { Stop(c); return; }
             c.readyFrame = frame + 1;
-            c.until = c.untilRealtime = 0;
+            c.until = 0;
             c.waitFor = null;
             switch (c.routine.Current)
             {
                 case WaitForSeconds w: c.until = Time.now + w.seconds; break;
-                case WaitForSecondsRealtime w: c.untilRealtime = Time.unscaledNow + w.seconds; break;
                 case Coroutine other: c.waitFor = other; break;
                 case IEnumerator nested: c.waitFor = StartCoroutine(c.owner, nested); break;
             }
@@ -352,7 +348,7 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { Stop(c); continue; }
-                if (frame < c.readyFrame || Time.now + Epsilon < c.until || Time.unscaledNow + Epsilon < c.untilRealtime
+                if (frame < c.readyFrame || Time.now + Epsilon < c.until
                     || (c.waitFor != null && !c.waitFor.done)) continue;
                 Advance(c);
             }

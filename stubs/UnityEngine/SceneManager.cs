@@ -2,12 +2,6 @@
 // under a name (Host.RegisterScene); loading replaces the current one at the end of the frame.
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal Scene(string name) { this.name = name; }
-        public string name { get; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName)
@@ -15,7 +9,5 @@ namespace UnityEngine.SceneManagement
             if (Runtime.scenes.ContainsKey(sceneName)) Runtime.pendingScene = sceneName;
             else Host.Write($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings.");
         }
-
-        public static Scene GetActiveScene() => new Scene(Runtime.activeScene);
     }
 }

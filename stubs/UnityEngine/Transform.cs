@@ -55,8 +55,6 @@ namespace UnityEngine
         static Vector3 Divide(Vector3 a, Vector3 b) =>
             new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
 
-        public void LookAt(Transform target) => LookAt(target.position);
-
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
@@ -99,12 +97,5 @@ namespace UnityEngine
         internal RectTransform() { }
 
         public Vector2 sizeDelta { get => size; set => size = value; }
-
-        // Anchors and pivot sit at the centre here, so the anchored position is the local x and y.
-        public Vector2 anchoredPosition
-        {
-            get => localPosition;
-            set => localPosition = new Vector3(value.x, value.y, localPosition.z);
-        }
     }
 }
