@@ -135,15 +135,10 @@ public static class Programa
                 {
                     Correr(TiempoTrasAccion);
                 }
-                if (!TextosPendientes)
-                {
-                    ImprimirTextos(true);
-                }
                 // When reading from a terminal, show everything so far before the next line.
                 if (archivo == null && !Console.IsInputRedirected) salida.Flush();
             }
             Correr(TiempoInicialYFinal);
-            ImprimirTextos(!TextosPendientes);
         }
         finally
         {
@@ -175,11 +170,9 @@ public static class Programa
             {
                 Host.Output.WriteLine("[error] " + Describir(e));
             }
-            if (TextosPendientes)
-            {
-                // The first frame after a load has run every Start, so the texts are the ones shown.
-                ImprimirTextos(false);
-            }
+            // The first frame after a load has run every Start, so the texts are the ones shown;
+            // later frames print the texts that appear or change.
+            ImprimirTextos(!TextosPendientes);
             RevisarEscena();
         }
     }
