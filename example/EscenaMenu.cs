@@ -58,16 +58,13 @@ public static class EscenaMenu
 
         // Opciones del tablero aleatorio: un botón por obstáculo (hijos 0 imagen, 1 botón del
         // texto, 2 texto del modo de flechas, 3 botón de la cantidad)
-        string[] obstaculos = { "Flecha anaranjada", "Stop", "Cambiar de posición", "Todos se juntan", "Volver al inicio", "Posición aleatoria" };
-        opciones.Datos.MisDatos = new xd[6];
-        opciones.Datos.ModoFlechas = 3;
+        opciones.Datos = Tableros.OpcionesPorDefecto();
         opciones.Botones = new GameObject[6];
         opciones.BoolCheckMarks = new GameObject[6];
         opciones.TextTextosCantidad = new Text[6];
         for (int i = 0; i < 6; i++)
         {
-            opciones.Datos.MisDatos[i] = new xd { NombreDelObstaculo = obstaculos[i], Mostrar = true, Cantidad = 2 };
-            Transform b = Arte.Imagen(obstaculos[i]).transform;
+            Transform b = Arte.Imagen(Tableros.Obstaculos[i]).transform;
             Arte.Imagen("Imagen", b);
             Arte.Boton("BotonTexto", b);
             Arte.Texto("TextoFlechas", b);
@@ -160,7 +157,7 @@ public static class EscenaMenu
         editar.MarcoTransparenteDeArriba2 = Arte.Objeto("MarcoTransparenteDeArriba2", null, false);
         editar.ObjBotonRevertir = Arte.Objeto("BotonRevertir", null, false);
         editar.Iconos = new GameObject[6];
-        for (int i = 0; i < 6; i++) editar.Iconos[i] = Arte.Objeto("Icono " + obstaculos[i], null, false);
+        for (int i = 0; i < 6; i++) editar.Iconos[i] = Arte.Objeto("Icono " + Tableros.Obstaculos[i], null, false);
         // Destinos de la flecha anaranjada: 0..7 marcador de la dirección que se muestra, 8..15
         // resaltado de cada dirección posible; ambos se pueden tocar (con 1 flecha solo se ven
         // los resaltados), se llaman como su dirección y están encima de la casilla vecina
@@ -174,19 +171,8 @@ public static class EscenaMenu
             d.AddComponent<BoxCollider>().size = new Vector3(0.8f, 0.2f, 0.8f);
         }
 
-        // Imágenes y giros de los iconos del tablero
-        extras.ImagenesDeLos5Obstaculos = new Sprite[6];
-        extras.RotacionesDeLosIconosPorDefectoDelTablero = new[] {
-            new Vector3(0, 0, -90), Vector3.zero, new Vector3(0, 0, 90), new Vector3(0, 0, 180), Vector3.zero
-        };
-        for (int d = 0; d < 8; d++) extras.RotacionesDeLasFlechasAnaranjadas[d] = new Vector3(0, 0, -45 * d);
-        // Colores: 0-5 obstáculos, 6 icono por defecto, 8 icono con tag 1, 9 diamante
-        Color[] paleta = {
-            new Color(1f, 0.5f, 0f), Color.red, Color.magenta, Color.cyan, new Color(0.5f, 0f, 1f),
-            Color.green, Color.white, Color.gray, Color.yellow, new Color(0.02f, 0.68f, 1f)
-        };
-        colores.Acceder = new ColorDelTablero[10];
-        for (int i = 0; i < 10; i++) colores.Acceder[i] = new ColorDelTablero { ColorSeleccionado = paleta[i] };
+        Tableros.RellenarExtras(extras);
+        Tableros.RellenarColores(colores);
 
         actualizar.PrefabTableros = Tableros.CrearPrefabs();
         diamantes.ObjVentanaCargando = Arte.Objeto("VentanaCargando", null, false);

@@ -343,14 +343,14 @@ public static class EscenaNivel
         generador.Scripttableroactualizartablero = actualizar;
         generador.ObjRaycast = objRaycast.transform;
         generador.Posiciones = (Vector3[])Tableros.Direcciones.Clone();
-        generador.Datos = OpcionesAleatoriasPorDefecto();
+        generador.Datos = Tableros.OpcionesPorDefecto();
         generador.CantidadDeObstaculos = new DatosDatosDatos { datosss = new List<xdxdxdxdxdxd>() };
         generador.ObjetosDePapaCuadradosQueLeQuiteSuTagDeCuadrado = new List<GameObject>();
         generador.IntIndiceRotacionDeLaFlechaAnaranjada = new List<int>();
         generador.IntCasillaSeleccionadaEnBaseALaRotacionDeLaFlechaAnaranajada = new List<int>();
 
-        RellenarExtras(extras);
-        RellenarColores(colores);
+        Tableros.RellenarExtras(extras);
+        Tableros.RellenarColores(colores);
 
         pausa.ObjAclararPantalla = aclarar;
         pausa.ObjOscurecerPantalla = oscurecer;
@@ -366,52 +366,6 @@ public static class EscenaNivel
             Arte.Rellenar(c);
         }
         Arte.Rellenar(dice);
-    }
-
-    /// <summary>The random-board options used when the menu never saved any (six obstacles, all on).</summary>
-    public static DatosDelJuego OpcionesAleatoriasPorDefecto()
-    {
-        string[] nombres = { "Flecha anaranjada", "Stop", "Cambiar de posición", "Todos se juntan", "Volver al inicio", "Posición aleatoria" };
-        DatosDelJuego d = new DatosDelJuego();
-        d.MisDatos = new xd[6];
-        for (int i = 0; i < 6; i++)
-        {
-            d.MisDatos[i] = new xd { NombreDelObstaculo = nombres[i], Mostrar = true, Cantidad = 2 };
-        }
-        d.ModoFlechas = 3;
-        d.CantidadTotalDeObstaculosQueSeGeneraranEnElTablero = 2;
-        return d;
-    }
-
-    /// <summary>Obstacle, default-icon and diamond sprites with the icons' rotations.</summary>
-    public static void RellenarExtras(VentanaTableroExtras extras)
-    {
-        extras.SpriteDiamante = Arte.Sprite("Diamante");
-        string[] obstaculos = { "Flecha anaranjada", "Stop", "Cambiar de posición", "Todos se juntan", "Volver al inicio", "Posición aleatoria" };
-        extras.ImagenesDeLos5Obstaculos = new Sprite[6];
-        for (int i = 0; i < 6; i++) extras.ImagenesDeLos5Obstaculos[i] = Arte.Sprite(obstaculos[i]);
-        // Icons lie flat on the board; default icons point along the path (Rotaciones 0..3).
-        extras.RotacionesDeLosIconosPorDefectoDelTablero = new[]
-        {
-            new Vector3(90, 0, -90), new Vector3(90, 0, 0), new Vector3(90, 0, 90), new Vector3(90, 0, 180), new Vector3(90, 0, 0),
-        };
-        extras.ImagenesDeLosIconosPorDefectoDelTablero = new Sprite[5];
-        for (int i = 0; i < 5; i++) extras.ImagenesDeLosIconosPorDefectoDelTablero[i] = Arte.Sprite("IconoPorDefecto" + i);
-        // Orange arrow pointing to direction d (0 up, clockwise).
-        extras.RotacionesDeLasFlechasAnaranjadas = new Vector3[8];
-        for (int i = 0; i < 8; i++) extras.RotacionesDeLasFlechasAnaranjadas[i] = new Vector3(90, 0, -45 * i);
-    }
-
-    /// <summary>The ten colour slots: obstacles 0..5, default icon 6, marked 7, default icon tagged 1: 8, diamond 9.</summary>
-    public static void RellenarColores(VentanaTableroColoresDelTablero colores)
-    {
-        Color[] c =
-        {
-            new Color(1f, 0.5f, 0f), Color.red, new Color(0.6f, 0.2f, 0.8f), Color.cyan, Color.gray,
-            Color.magenta, Color.white, Color.yellow, new Color(0.5f, 1f, 0.5f), new Color(0.4f, 0.8f, 1f),
-        };
-        colores.Acceder = new ColorDelTablero[10];
-        for (int i = 0; i < 10; i++) colores.Acceder[i] = new ColorDelTablero { ColorSeleccionado = c[i] };
     }
 
     /// <summary>
