@@ -399,27 +399,9 @@ public static class Programa
 
     // ---- casilla <n> / destino <d> ----
 
-    static Camera CamaraDelEditor()
+    static VentanaTableroEditarTablero Editor()
     {
-        Component editor = Componente("VentanaTableroEditarTablero");
-        FieldInfo f = editor.GetType().GetField("camara");
-        Camera cam = f == null ? null : f.GetValue(editor) as Camera;
-        if (cam == null) throw new InvalidOperationException("VentanaTableroEditarTablero.camara no está puesta");
-        return cam;
-    }
-
-    static GameObject TableroMostrado()
-    {
-        GameObject tablero = null;
-        TableroActualizarTablero t = Scripts().GetComponent<TableroActualizarTablero>();
-        if (t != null) tablero = t.PrefabTablero;
-        if (tablero == null)
-        {
-            VentanaTableroEditarTablero e = Scripts().GetComponent<VentanaTableroEditarTablero>();
-            if (e != null) tablero = e.PrefabTablero;
-        }
-        if (tablero == null) throw new InvalidOperationException("no hay tablero a la vista");
-        return tablero;
+        return (VentanaTableroEditarTablero)Componente("VentanaTableroEditarTablero");
     }
 
     static void Click(Camera cam, Transform objetivo)
@@ -430,27 +412,24 @@ public static class Programa
 
     static void ClickCasilla(int n)
     {
-        Camera cam = CamaraDelEditor();
-        TableroValoresPorDefecto v = TableroMostrado().GetComponent<TableroValoresPorDefecto>();
-        if (v == null || v.PapaCuadrados == null) throw new InvalidOperationException("el tablero mostrado no tiene casillas");
-        Transform papa = v.PapaCuadrados.transform;
+        GameObject tablero = Scripts().GetComponent<TableroActualizarTablero>().PrefabTablero;
+        if (tablero == null) throw new InvalidOperationException("no hay tablero a la vista");
+        Transform papa = tablero.GetComponent<TableroValoresPorDefecto>().PapaCuadrados.transform;
         if (n < 0 || n >= papa.childCount) throw new ArgumentException("el tablero tiene las casillas 0.." + (papa.childCount - 1));
-        Click(cam, papa.GetChild(n));
+        Click(Editor().camara, papa.GetChild(n));
     }
 
     static void ClickDestino(int d)
     {
-        Camera cam = CamaraDelEditor();
-        VentanaTableroEditarTablero e = Scripts().GetComponent<VentanaTableroEditarTablero>();
-        GameObject contenedor = e == null ? null : e.DestinoUltimaFlechaContenedor;
-        if (contenedor == null) throw new InvalidOperationException("no hay marcadores de destino");
+        VentanaTableroEditarTablero e = Editor();
+        GameObject contenedor = e.DestinoUltimaFlechaContenedor;
         if (!contenedor.activeInHierarchy) throw new InvalidOperationException("los destinos de la flecha no están a la vista");
         if (d < 0 || d > 7) throw new ArgumentException("los destinos van de 0 a 7");
         Transform marcador = contenedor.transform.GetChild(d);
         // With 1 arrow only the highlight d + 8 is on
         if (!marcador.gameObject.activeInHierarchy) marcador = contenedor.transform.GetChild(d + 8);
         if (!marcador.gameObject.activeInHierarchy) throw new InvalidOperationException("el destino " + d + " no está a la vista");
-        Click(cam, marcador);
+        Click(e.camara, marcador);
     }
 
     // ---- mostrar <Clase.Campo[.Sub|[i]]...> ----

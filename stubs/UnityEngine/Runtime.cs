@@ -278,7 +278,7 @@ namespace UnityEngine
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string name) =>
-            invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name));
+            invokes.RemoveAll(i => i.owner == owner && i.name == name);
 
         // Due invokes in order of due time; they fire on disabled behaviours too.
         static void InvokePhase()
@@ -309,11 +309,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(Predicate<Coroutine> which)
-        {
-            foreach (Coroutine c in routines.Where(c => which(c)).ToList()) Stop(c);
-        }
-
         static void Stop(Coroutine c)
         {
             c.done = true;
@@ -321,8 +316,10 @@ namespace UnityEngine
         }
 
         // Coroutines stop when their object is deactivated or destroyed.
-        static void DropStoppedRoutines() =>
-            StopCoroutines(c => c.owner.destroyed || !c.owner.gameObject.activeInHierarchy);
+        static void DropStoppedRoutines()
+        {
+            foreach (Coroutine c in routines.Where(c => c.owner.destroyed || !c.owner.gameObject.activeInHierarchy).ToList()) Stop(c);
+        }
 
         // Runs the coroutine to its next yield and notes what it waits for.
         static void Advance(Coroutine c)
