@@ -16,7 +16,7 @@ public class EscenasPruebas
         Assert.Equal("+ Agregar", idioma.TextoAgregar1.text);
         Assert.Equal("Tamaño aleatorio", Juego.S<VentanaTablero>().TextoTamanioAleatorio);
         Assert.Equal("Velocidad: Normal", Juego.S<EditarVelocidad>().TextoVelocidadxD.text);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -30,7 +30,7 @@ public class EscenasPruebas
         Assert.Equal("Number:", Juego.S<ManagerJuego>().TextoNumero);
         Assert.Equal("Play", Juego.S<CargarJugadores>().TextoJugar);
         Assert.True(Juego.S<QuienComienzaPrimero>().VentanaQuienComienzaPrimero.activeSelf);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]

@@ -47,4 +47,7 @@ public static class Juego
     public static T S<T>() where T : Component => Arte.Scripts.GetComponent<T>();
 
     public static bool Dijo(string texto) => Salida.ToString().Contains(texto);
+
+    // The stand-in logs a script's exception as a line instead of throwing it
+    public static void SinExcepciones() => Assert.DoesNotContain("Exception", Salida.ToString());
 }

@@ -108,7 +108,7 @@ public class ListaYEditorPruebas
         Juego.Reiniciar();
         Assert.Equal(8, Sel.Datos.IndiceTamanio);
         Assert.Equal("Cinco", Lista(5)[0].NombreDelTablero);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -130,7 +130,7 @@ public class ListaYEditorPruebas
         Assert.Equal(0, Sel.Datos.TableroSeleccionado);
         Assert.Equal(7, Juego.S<TableroActualizarTablero>().PrefabTablero.GetComponent<TableroValoresPorDefecto>().RaizCuadrada);
         Assert.True(Mini.BotonEditar.activeSelf);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -153,7 +153,7 @@ public class ListaYEditorPruebas
         Assert.Equal(Sel.ColorBotonMarcado, Boton("Zeta").GetComponent<Image>().color);
         Juego.Reiniciar();
         Assert.Equal("Zeta", Lista(8)[1].NombreDelTablero);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -186,7 +186,7 @@ public class ListaYEditorPruebas
         Assert.Equal("Predeterminado", Lista(8)[Sel.Datos.TableroSeleccionado].RutaDelTablero);
         Assert.Equal(8, Juego.S<TableroActualizarTablero>().PrefabTablero.GetComponent<TableroValoresPorDefecto>().RaizCuadrada);
         Assert.False(Mini.BotonBorrar.activeSelf);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -245,7 +245,7 @@ public class ListaYEditorPruebas
         Editor.GuardarCambiosNo();
         Host.Run(0.3f);
         Assert.True(Casillas[20].TableroOcupado);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -380,6 +380,6 @@ public class ListaYEditorPruebas
         Casilla(20);
         Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { Casillas[20].Obstaculo, Casillas[20].FlechaAnaranjadaRotacion, Casillas[27].Obstaculo, Casillas[27].FlechaAnaranjadaRotacion });
         Assert.False(Casillas[20].TableroOcupado);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 }

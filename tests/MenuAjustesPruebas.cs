@@ -24,8 +24,6 @@ public class MenuAjustesPruebas
 
     static int Veces(string texto) => Regex.Matches(Juego.Salida.ToString(), Regex.Escape(texto)).Count;
 
-    static void SinExcepciones() => Assert.DoesNotContain("Exception", Juego.Salida.ToString());
-
     // IAPManager keeps its store in static fields across scenes and tests: a fresh store per test.
     static void TiendaNueva()
     {
@@ -71,7 +69,7 @@ public class MenuAjustesPruebas
         Assert.Equal(1, S<Idioma>().IndiceIdioma);
         Assert.Equal("Play", S<Idioma>().CanvasTextos[1].text);
         Assert.Equal("Random size", S<VentanaTablero>().TextoXxX.text);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -84,7 +82,7 @@ public class MenuAjustesPruebas
             Assert.Equal(indice, S<Idioma>().IndiceIdioma);
             Assert.Equal(jugar, S<Idioma>().CanvasTextos[1].text);
                 Assert.Equal(indice, PlayerPrefs.GetInt("Idioma"));
-            SinExcepciones();
+            Juego.SinExcepciones();
         }
         Assert.True(Juego.Dijo("Ingles por defecto"));
     }
@@ -121,7 +119,7 @@ public class MenuAjustesPruebas
         v.BotonBoolAleatorio();
         Assert.False(v.ModoAleatorio);
         Assert.True(v.ObjVentanaAleatorioFalse.activeSelf && v.ObjBotonDiamantes.activeSelf && Tablero.activeSelf);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     // ---- M3 Opciones del tablero aleatorio ----
@@ -155,7 +153,7 @@ public class MenuAjustesPruebas
         Assert.Equal(3, g.MisDatos[4].Cantidad);
         Assert.Equal(3, g.CantidadTotalDeObstaculosQueSeGeneraranEnElTablero);
         Assert.Equal(1, g.ModoFlechas);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -193,7 +191,7 @@ public class MenuAjustesPruebas
         Assert.Equal(new[] { "Muchos", "Aleatorio", "Pocos", "Normal" }, cantidades);
         Assert.Equal(cantidades, totales);
         Assert.Equal(new[] { 1, 2, 3 }, modos);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -236,7 +234,7 @@ public class MenuAjustesPruebas
         Assert.True(Bordes.activeSelf);
         S<VentanaTableroBoolBordesCelestes>().BotonBoolBordesCelestes();
         Assert.False(Bordes.activeSelf);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -259,7 +257,7 @@ public class MenuAjustesPruebas
         Assert.Equal("SpriteDiamante", Icono(18).sprite.name);
         Assert.Equal(S<VentanaTableroColoresDelTablero>().Acceder[9].ColorSeleccionado, Icono(18).color);
         Assert.Equal(1, PlayerPrefs.GetInt("Mostrar diamantes"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     // ---- M10 Velocidad ----
@@ -284,7 +282,7 @@ public class MenuAjustesPruebas
         Assert.Equal(0f, Time.timeScale);
         p.ReanudarJuego();
         Assert.Equal(2f, Time.timeScale);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -304,7 +302,7 @@ public class MenuAjustesPruebas
             Assert.Equal("Velocidad: " + esperado, e.TextoVelocidadxD.text);
             Assert.Equal(v[k], PlayerPrefs.GetFloat("VelocidadGUARDADAAA"));
         }
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     // ---- M11 Marcos rojos del tutorial ----
@@ -341,7 +339,7 @@ public class MenuAjustesPruebas
         Arte.Botones["Comenzar"]();
         Host.Run(1);
         Assert.Equal("2Nivel", Host.ActiveScene);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -363,7 +361,7 @@ public class MenuAjustesPruebas
         for (int i = 2; i <= 12; i++) t.AvanzarTutorialVentanaTABLERO(i);
         Assert.Equal(11, t.TutorialVentanaTableroIndice);
         Assert.True(Juego.Dijo("Ya complete el tutorial de la ventana TABLERO"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     // ---- M12 Toast del color aleatorio ----
@@ -384,7 +382,7 @@ public class MenuAjustesPruebas
         for (int i = 0; i < 8; i++) Arte.Botones["ColorAleatorio"]();
         Assert.Equal(5, Veces(toast));
         Assert.Equal(2, Veces("No puedo enviar mas el mensaje xd"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     // ---- M13 Quitar anuncios / donar ----
@@ -404,7 +402,7 @@ public class MenuAjustesPruebas
         Assert.True(Advertisement.isInitialized);
         S<Azcios>().MostrarAnuncio();
         Assert.True(Juego.Dijo("[anuncio] banner banner"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -433,7 +431,7 @@ public class MenuAjustesPruebas
         S<Azcios>().MostrarAnuncio();
         S<Azcios>().FinalizoElJuego();
         Assert.Equal(anuncios, Veces("[anuncio]"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -453,7 +451,7 @@ public class MenuAjustesPruebas
 
         d.DonacionHecha();
         Assert.True(Juego.Dijo("[dialogo] ¡Donación exitosa! | Gracias por donar de nuevo :o :D | Aceptar"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -468,6 +466,6 @@ public class MenuAjustesPruebas
         Host.Run(0.2f);
         S<Iappai>().BotonTip();
         Assert.True(Juego.Dijo("[dialogo] Tip: Unique boards | " + Tip("tip_en.txt") + " | OK"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 }

@@ -58,8 +58,6 @@ public class PartidaPruebas
         Assert.True(Vector3.Distance(esperado, real) <= margen, "esperaba " + esperado + ", está en " + real);
     }
 
-    static void SinExcepciones() => Assert.DoesNotContain("Exception", Juego.Salida.ToString());
-
     [Fact]
     public void N1_PartidaNuevaEnElTableroElegidoConLosJugadoresYDadosDeLaEscena()
     {
@@ -104,7 +102,7 @@ public class PartidaPruebas
         Assert.Equal(Color.green, m.FichasJugadores[2].GetComponent<MaterialesDeCadaFicha>().ObjetosMaterialesDeEstaFicha[0].GetComponent<Renderer>().material.color);
         Assert.True(Juego.Dijo("ModoDeGuardado: 1"));
         Assert.True(File.Exists(Juego.Datos + "/Partida guardada/DadosDeLaPartidaGuardada.d"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -136,7 +134,7 @@ public class PartidaPruebas
         guardado.Cargar(Juego.Datos + "/Partida guardada/TableroGeneradoAleatoriamente.d");
         for (int i = 0; i < 49; i++) Assert.Equal(Casillas[i].TableroOcupado, guardado.Datos.DatosTablero[i].TableroOcupado);
         Assert.True(Juego.S<QuienComienzaPrimero>().VentanaQuienComienzaPrimero.activeSelf);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -173,7 +171,7 @@ public class PartidaPruebas
                 Assert.True(c.TableroOcupado ? c.FlechaAnaranjadaRotacion == (Casillas[i].FlechaAnaranjadaRotacion + 4) % 8 : c.Obstaculo == -1, "destino " + d + " de la flecha " + i);
             }
             Assert.True(flechas > 0);
-            SinExcepciones();
+            Juego.SinExcepciones();
         }
     }
 
@@ -204,7 +202,7 @@ public class PartidaPruebas
         int turno = m.Datos.TurnoDelJugador;
         Assert.True(Juego.Dijo("[toast] Comienza: Jugador " + (turno + 1)));
         for (int i = 0; i < 4; i++) Assert.Equal(i == turno, jugadores.Jugadores[i].BotonJugarIA.gameObject.activeSelf);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -234,7 +232,7 @@ public class PartidaPruebas
         Cerca(Centro(4), m.FichasJugadores[1].position);
         Cerca(m.HijoCadaPosicion[0].position, m.FichasJugadores[0].position);
         Assert.Equal(0, m.Datos.TurnoDelJugador);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -250,7 +248,7 @@ public class PartidaPruebas
         Cerca(Centro(12), m.FichasJugadores[0].position);
         Assert.True(Juego.Dijo("Ignorar el obstaculo: FLECHA ANARANJADA"));
         Assert.Equal(1, m.Datos.TurnoDelJugador);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -271,7 +269,7 @@ public class PartidaPruebas
         Assert.False(stop.activeSelf);
         Assert.False(m.Datos.DatosDeCadaJugador[0].CastigoStop);
         Assert.False(Juego.S<CargarJugadores>().Jugadores[0].BotonJugarIA.gameObject.activeSelf);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -288,7 +286,7 @@ public class PartidaPruebas
         Assert.True(m.Panel.transform.GetChild(2).gameObject.activeSelf);
         Assert.True(Juego.Dijo("EMPATE"));
         Assert.True(Juego.S<VentanasPausaYReiniciar>().TerminoElJuegoOEmpate);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -342,7 +340,7 @@ public class PartidaPruebas
         Host.Run(5);
         Assert.Contains(Casilla(0), new[] { 2, 3 });
         Assert.Contains(6, new[] { Casilla(1), Casilla(2) });
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -358,7 +356,7 @@ public class PartidaPruebas
             Assert.True(Vector3.Distance(Centro(10), m.FichasJugadores[i].position) < 0.45f);
         }
         Assert.Equal(0, m.Datos.TurnoDelJugador);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -371,7 +369,7 @@ public class PartidaPruebas
         Assert.Equal(0, Casilla(0));
         Cerca(m.HijoCadaPosicion[0].position, m.FichasJugadores[0].position);
         Assert.Equal(1, m.Datos.TurnoDelJugador);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -388,7 +386,7 @@ public class PartidaPruebas
         Assert.NotEqual(2, Casilla(0));
         Cerca(Centro(Casilla(0)), m.FichasJugadores[0].position);
         Assert.Equal(1, m.Datos.TurnoDelJugador);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -410,7 +408,7 @@ public class PartidaPruebas
         Assert.Equal(Color.red, m.Panel.transform.GetChild(0).GetComponent<Text>().color);
         Assert.False(m.Panel.transform.GetChild(2).gameObject.activeSelf);
         Assert.False(Juego.S<CargarJugadores>().Jugadores[1].BotonJugarIA.gameObject.activeSelf);
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 
     [Fact]
@@ -422,6 +420,6 @@ public class PartidaPruebas
         for (int t = 0; t < 300 && !m.VentanaGanadorEmpate.activeSelf; t++) Host.Run(10);
         Assert.True(m.VentanaGanadorEmpate.activeSelf);
         for (int i = 0; i < 4; i++) Assert.True(Juego.Dijo("El jugador " + i + " presiono el boton de Jugar"));
-        SinExcepciones();
+        Juego.SinExcepciones();
     }
 }

@@ -98,7 +98,7 @@ public class ReanudarYPausaPruebas
         // Mode 2: the same player's turn again (the AI plays it).
         Assert.True(Juego.Dijo("turno del jugador numero 1"));
         Hasta(() => Juego.Dijo("El jugador 1 presiono el boton de Jugar"), 10);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N5 modes 1 and 3: "who starts" opens again; a rolled number is shown and the piece moves on.
@@ -129,7 +129,7 @@ public class ReanudarYPausaPruebas
         Assert.EndsWith(" " + numero, marca.transform.GetChild(0).GetComponent<Text>().text);
         Hasta(() => Juego.Dijo("turno del jugador numero 1"), 20);
         Assert.Equal(numero, MJ.Datos.DatosDeCadaJugador[0].PosicionDelJugador);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N5: a random board comes back from its saved file at its saved size, whatever the menu's
@@ -159,7 +159,7 @@ public class ReanudarYPausaPruebas
         GameObject stop = Juego.S<CargarJugadores>().Jugadores[1].ObjNumeroStop;
         Assert.True(stop.activeSelf);
         Assert.Equal("Stop", stop.transform.GetChild(0).GetComponent<Text>().text);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N5: a damaged saved match is reported and a new match starts, which saves over it.
@@ -179,7 +179,7 @@ public class ReanudarYPausaPruebas
         Arte.Botones["Quien0"]();
         Arte.Botones["Jugar0"]();
         Hasta(() => Juego.Dijo("turno del jugador numero 1"));
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N6: Escape and M open and close the windows; the banner shows while paused.
@@ -217,7 +217,7 @@ public class ReanudarYPausaPruebas
         Assert.False(Pausa.VentanaPausa.activeSelf);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("2Nivel", Host.ActiveScene);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N6: "save?" yes keeps the saved match, no deletes it; new game yes restarts and deletes it.
@@ -248,7 +248,7 @@ public class ReanudarYPausaPruebas
         Assert.Equal("2Nivel", Host.ActiveScene);
         Assert.True(Juego.Dijo("[X]Partida guardada: Generando partida nueva"));
         Assert.True(Juego.S<QuienComienzaPrimero>().VentanaQuienComienzaPrimero.activeSelf);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N6 after the end, and N7: the board is saved once, Escape closes the save-board window, then
@@ -296,7 +296,7 @@ public class ReanudarYPausaPruebas
         Arte.Botones["GuardarTablero"]();
         Assert.True(Juego.Dijo("Nombre del tablero: Aleatorio 2 (3x3)"));
         Assert.Equal(2, Directory.GetFiles(Juego.Datos + "/Tableros/Creados/3x3").Length);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     // N6: the end window's menu and restart leave the level and delete the saved match; with ads
@@ -325,7 +325,7 @@ public class ReanudarYPausaPruebas
         Assert.False(Directory.Exists(Guardada));
         Assert.DoesNotContain("[anuncio]", Juego.Salida.ToString());
         Assert.True(Juego.Dijo("[X] Azcios: no muestro el banner"));
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 
     static GameObject Pruebas() => Host.SceneObjects.Single(g => g.name == "Pruebas");
@@ -361,6 +361,6 @@ public class ReanudarYPausaPruebas
         Juego.Nuevo();
         Juego.Escena("1Menu principal");
         Assert.Equal(Color.red, Pruebas().GetComponent<DosMateriales>().mat.color);
-        Assert.DoesNotContain("Exception", Juego.Salida.ToString());
+        Juego.SinExcepciones();
     }
 }
