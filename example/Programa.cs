@@ -311,8 +311,15 @@ public static class Programa
 
     // ---- Clase.Metodo [arg] ----
 
+    // The store's answers to a paid purchase, not buttons: a purchase goes through IAPManager.BuyNoAds.
+    static readonly string[] RespuestasDeLaTienda = { "IAPkomhprar.DonacionHecha", "Iappai.CoE" };
+
     static void LlamarMetodo(string orden, string arg)
     {
+        if (RespuestasDeLaTienda.Contains(orden))
+        {
+            throw new InvalidOperationException(orden + " es la respuesta de la tienda a una compra pagada, no un botón (la compra es IAPManager.BuyNoAds)");
+        }
         int punto = orden.IndexOf('.');
         string clase = orden.Substring(0, punto);
         string metodo = orden.Substring(punto + 1);

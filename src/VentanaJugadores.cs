@@ -11,6 +11,11 @@ public class VentanaJugadores : MonoBehaviour
     public string TextoHumano = "Humano";
     public string TextoIA = "IA";
 
+    void Start()
+    {
+        ActualizarVentanaSOLOUSARESTOCuandoCambieDeIdiomaManualmente();
+    }
+
     public void ActualizarVentanaSOLOUSARESTOCuandoCambieDeIdiomaManualmente()
     {
         for (int i = 0; i < TextosHumanoIA.Length; i++)

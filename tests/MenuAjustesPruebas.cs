@@ -75,12 +75,14 @@ public class MenuAjustesPruebas
     [Fact]
     public void M1_ElPrimerInicioSigueAlSistemaYLoGuarda()
     {
-        foreach ((SystemLanguage sistema, int indice, string jugar) in new[] {
-            (SystemLanguage.Spanish, 0, "Jugar"), (SystemLanguage.English, 1, "Play"), (SystemLanguage.French, 1, "Play") })
+        foreach ((SystemLanguage sistema, int indice, string jugar, string humano, string ia) in new[] {
+            (SystemLanguage.Spanish, 0, "Jugar", "Humano", "IA"), (SystemLanguage.English, 1, "Play", "Human", "AI"), (SystemLanguage.French, 1, "Play", "Human", "AI") })
         {
             Menu(sistema);
             Assert.Equal(indice, S<Idioma>().IndiceIdioma);
             Assert.Equal(jugar, S<Idioma>().CanvasTextos[1].text);
+            Assert.Equal(humano, S<VentanaJugadores>().TextosHumanoIA[0].text);
+            Assert.Equal(ia, S<VentanaJugadores>().TextosHumanoIA[1].text);
                 Assert.Equal(indice, PlayerPrefs.GetInt("Idioma"));
             Juego.SinExcepciones();
         }
