@@ -60,9 +60,14 @@ public class TableroGeneradorAleatorio : MonoBehaviour
 
             FileStream Stream = File.OpenRead(Ruta);
 
-            Datos = formatter.Deserialize(Stream) as DatosDelJuego;
-
-            Stream.Close();
+            try
+            {
+                Datos = formatter.Deserialize(Stream) as DatosDelJuego;
+            }
+            finally
+            {
+                Stream.Close();
+            }
             print("Cargue: VentanaTableroAleatorioOpciones");
             
         }
@@ -185,11 +190,11 @@ public class TableroGeneradorAleatorio : MonoBehaviour
         }
 
         // Each pass places one arrow pair or one obstacle, so the loop count is an upper bound. It
-        // can end early once every type's quota has run out.
+        // can end early once every type's quota has run out or no free square is left.
         for (int i = 0; i < CantidadTotalDeObstaculosQueSeGeneraranEnElTablero; i++)
         {
 
-            if (CantidadTotalDeObstaculosQueSeGeneraranEnElTablero == 0 || CantidadDeObstaculos.datosss.Count == 0)
+            if (CantidadTotalDeObstaculosQueSeGeneraranEnElTablero == 0 || CantidadDeObstaculos.datosss.Count == 0 || A.PosicionesDondeGenerareElNuevoTablero.Count == 0)
             {
 
                 print("TERMINE DE GENERAR LOS TABLEROS");
@@ -292,9 +297,10 @@ public class TableroGeneradorAleatorio : MonoBehaviour
         Ray r = new Ray(ObjRaycast.position, Vector3.down);
         RaycastHit h;
 
-        // A target must be a tagged, free square that is not marked -1. It must also not sit at
-        // the start index ±1, which keeps the end off the start's neighbours in index order.
-        if (Physics.Raycast(r, out h, 4) && h.transform.tag == "Cuadrado" && !B.Datos.DatosTablero[System.Convert.ToInt16(h.transform.name)].TableroOcupado && B.Datos.DatosTablero[System.Convert.ToInt16(h.transform.name)].Obstaculo != -1 && System.Convert.ToInt16(h.transform.name) != INDICEFlechaInicial - 1 && System.Convert.ToInt16(h.transform.name) != INDICEFlechaInicial + 1)
+        // A target must be a tagged, free square that is not marked -1 and is still in the free
+        // list, so never the first or last square. It must also not sit at the start index ±1,
+        // which keeps the end off the start's neighbours in index order.
+        if (Physics.Raycast(r, out h, 4) && h.transform.tag == "Cuadrado" && !B.Datos.DatosTablero[System.Convert.ToInt16(h.transform.name)].TableroOcupado && B.Datos.DatosTablero[System.Convert.ToInt16(h.transform.name)].Obstaculo != -1 && A.PosicionesDondeGenerareElNuevoTablero.Contains(System.Convert.ToInt16(h.transform.name)) && System.Convert.ToInt16(h.transform.name) != INDICEFlechaInicial - 1 && System.Convert.ToInt16(h.transform.name) != INDICEFlechaInicial + 1)
         {
 
             IntIndiceRotacionDeLaFlechaAnaranjada.Add(direccionDeLaFlecha);

@@ -278,8 +278,14 @@ public class VentanaTableroAleatorioOpciones : MonoBehaviour
             FileStream Ruta_Del_Archivo = File.OpenRead(Ruta);
 
             // A file holding another root type leaves Datos null.
-            Datos = Guardado.Deserialize(Ruta_Del_Archivo) as DatosDelJuego;
-            Ruta_Del_Archivo.Close();
+            try
+            {
+                Datos = Guardado.Deserialize(Ruta_Del_Archivo) as DatosDelJuego;
+            }
+            finally
+            {
+                Ruta_Del_Archivo.Close();
+            }
 
             print("Cargue: VentanaTableroAleatorioOpciones");
         }

@@ -140,7 +140,7 @@ public class PartidaPruebas
     [Fact]
     public void TableroAleatorioDeTamanioAleatorioConFlechasQueApuntanASuDestino()
     {
-        for (int semilla = 1; semilla <= 4; semilla++)
+        foreach (int semilla in new[] { 1, 2, 3, 4, 14 })
         {
             Juego.Nuevo();
             Juego.Escena("1Menu principal");
@@ -167,6 +167,8 @@ public class PartidaPruebas
                 int d = -1;
                 for (int k = 0; k < n * n; k++) if (Vector3.Distance(Centro(k), destino) < 0.1f) d = k;
                 Assert.True(d >= 0 && d != i - 1 && d != i + 1, "flecha " + i + " sin destino");
+                // Never onto the first or the last square.
+                Assert.True(d != 0 && d != n * n - 1, "flecha " + i + " a la casilla " + d);
                 DatosDeCasilla c = Casillas[d];
                 Assert.True(c.TableroOcupado ? c.FlechaAnaranjadaRotacion == (Casillas[i].FlechaAnaranjadaRotacion + 4) % 8 : c.Obstaculo == -1, "destino " + d + " de la flecha " + i);
             }
