@@ -37,7 +37,7 @@ PlayerPrefs.SetInt("Idioma", IndiceIdioma);
 print ("Cambie de idioma!: "+IndiceIdioma);
 ActualizarIdiomas();
 
-Invoke("Dsa1", 0.05f); 
+Invoke("ActualizarTextos", 0.05f); 
 Invoke("ActualizarTextoDeScripts", 0.1f);
 }
 
@@ -79,7 +79,7 @@ GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().ActualizarVentanaSOLOUS
 			PlayerPrefs.SetInt("Idioma", IndiceIdioma);
 		}
 		ActualizarIdiomas();
-		Dsa1();
+		ActualizarTextos();
 	}
 
 
@@ -99,7 +99,7 @@ Marco.localPosition = BotonesIdiomas[IndiceIdioma].localPosition;
 }
 
 
-void Dsa1()
+void ActualizarTextos()
 {
 if(ImagenQuitarAnuncios != null)
 {

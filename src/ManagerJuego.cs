@@ -661,10 +661,10 @@ public class ManagerJuego : MonoBehaviour {
 
     private void MarcarCasillas()
     {
-        StartCoroutine(MarkarKhasillaCorutina());
+        StartCoroutine(MarcarCasillasCorutina());
     }
 
-    IEnumerator MarkarKhasillaCorutina()
+    IEnumerator MarcarCasillasCorutina()
     {
         print("Estoy marcando las casillas");
 
@@ -1576,10 +1576,10 @@ public class ManagerJuego : MonoBehaviour {
         float TiempoAleatorioEnElQueLaIAjugara = Random.Range(1f, 5f);
 
         print("[IA] LA IA(Ingeligencia artificial) aleatoriamente en " + TiempoAleatorioEnElQueLaIAjugara + " segundos...");
-        Invoke("JugarIAxD", TiempoAleatorioEnElQueLaIAjugara);
+        Invoke("JugarIA", TiempoAleatorioEnElQueLaIAjugara);
     }
 
-    private void JugarIAxD()
+    private void JugarIA()
     {
         Jugar(Datos.TurnoDelJugador);
     }

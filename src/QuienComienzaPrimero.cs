@@ -55,10 +55,10 @@ public class QuienComienzaPrimero : MonoBehaviour
         }
 
         // The first autosave waits 0.4 s after the window opens.
-        Invoke("asjdasjldads", 0.4f);
+        Invoke("PrimerGuardadoAutomatico", 0.4f);
     }
 
-    void asjdasjldads()
+    void PrimerGuardadoAutomatico()
     {
         GetComponent<ManagerJuego>().GuardarAutomaticamente(1);
     }

@@ -54,8 +54,8 @@ public class VentanaTableroAleatorioFalsoSelecTablero : MonoBehaviour
     public void CerrarVentanaSelecTablero()
     {
         print("Cerre la ventana: Selec. Tablero");
-        // The loading panel is shown first and is hidden only at the end of Jatson, so the player
-        // never sees the frame with no board.
+        // The loading panel is shown first and is hidden only at the end of CambiarDeTablero, so the
+        // player never sees the frame with no board.
         GetComponent<VentanaTablerosMiniVentanas>().VentanaNegraCargando.SetActive(true);
 
         // Primero destruyo el Prefab del tablero que estoy mostrando
@@ -63,11 +63,11 @@ public class VentanaTableroAleatorioFalsoSelecTablero : MonoBehaviour
         // Destroy only takes effect at the end of the frame, so the new board is built after a
         // short delay rather than in the same call. This keeps the old and new prefab from
         // coexisting in the scene.
-        Invoke("Jatson", 0.1f);
+        Invoke("CambiarDeTablero", 0.1f);
     }
 
     // Debug: cuando quiero cambiar de tablero
-    void Jatson()
+    void CambiarDeTablero()
     {
         // Runs after the delay set in CerrarVentanaSelecTablero. It rebuilds the board for
         // Datos.IndiceTamanio and Datos.TableroSeleccionado, so both must already point at an

@@ -74,14 +74,14 @@ public class VentanaTableroBoolDiamantes : MonoBehaviour
         // Debug: Hago mini ventanita
         ObjVentanaCargando.SetActive(true);
         // The delay lets the loading panel render before the heavier board update runs.
-        Invoke("asjhdasgd", 0.1f);
+        Invoke("CambiarDiamantes", 0.1f);
     }
 
     /// <summary>
     /// Runs after the delay. It flips the flag, updates the board, saves, refreshes colours, and
     /// then hides the loading panel.
     /// </summary>
-    void asjhdasgd()
+    void CambiarDiamantes()
     {
         // Me cambio el valor del bool
         MostrarDiamantes = !MostrarDiamantes;

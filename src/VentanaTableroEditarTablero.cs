@@ -602,12 +602,12 @@ public class VentanaTableroEditarTablero : MonoBehaviour
     /// </summary>
     public void GuardarCambiosSi() {
         GetComponent<VentanaTablerosMiniVentanas>().VentanaNegraCargando.SetActive(true);
-        Invoke("psdofiusdofhsdfhsd", .1f);
+        Invoke("GuardarCambios", .1f);
     }
-    private void psdofiusdofhsdfhsd() {
+    private void GuardarCambios() {
         // Path: persistentDataPath/Tableros/Creados/{size}x{size}/{RutaDelTablero}.d. For example,
         // size index 5 gives a folder named "5x5". The same path is used for reloading in
-        // jajajajaja.
+        // RecargarTablero.
         PrefabTablero.GetComponent<TableroDatosQueSeGuardaran>().Guardar(Application.persistentDataPath + "/Tableros/Creados/" + GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio + "x" + GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio + "/" + GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio].TablerosCreados[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.TableroSeleccionado].RutaDelTablero + ".d");
         print("Guarde en: " + Application.persistentDataPath + "/Tableros/Creados/" + GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio + "x" + GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio + "/" + GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio].TablerosCreados[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.TableroSeleccionado].RutaDelTablero + ".d");
         camara.transform.position = SELECCIONARCamaraPos[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio];
@@ -624,9 +624,9 @@ public class VentanaTableroEditarTablero : MonoBehaviour
         camara.transform.eulerAngles = SELECCIONARCamaraRot[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio];
         Destroy(GetComponent<TableroActualizarTablero>().PrefabTablero);
         GetComponent<VentanaTablerosMiniVentanas>().VentanaNegraCargando.SetActive(true);
-        Invoke("jajajajaja", .1f);
+        Invoke("RecargarTablero", .1f);
     }
-    private void jajajajaja() {
+    private void RecargarTablero() {
         // The replacement board is created from the prefab for the current size, and the data is
         // loaded before Actualizar refreshes it and it is activated.
         GetComponent<TableroActualizarTablero>().PrefabTablero = Instantiate(GetComponent<TableroActualizarTablero>().PrefabTableros[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio]);

@@ -53,9 +53,9 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
         VentanaNegraCargando.SetActive(true);
         // The loading overlay is shown first and the work runs 0.1 s later, which gives the
         // overlay a chance to draw before the slow file work starts.
-        Invoke("CMarmolxddd", 0.1f);
+        Invoke("EliminarTableroExterno", 0.1f);
     }
-    private void CMarmolxddd()
+    private void EliminarTableroExterno()
     {
         VentanaTableroAleatorioFalsoSelecTablero ColorTablero= GetComponent<VentanaTableroAleatorioFalsoSelecTablero>();
         // Deletes the selected board's file first, then its list entry, so the path is built while
@@ -137,9 +137,9 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
         // The current board instance is destroyed now, and the rest of the work is deferred 0.1 s
         // so the loading overlay can appear first.
         GetComponent<TableroActualizarTablero>().DestruirUltimoPrefab();
-        Invoke("xdpaxdpe", 0.1f);
+        Invoke("AgregarTablero", 0.1f);
     }
-    private void xdpaxdpe()
+    private void AgregarTablero()
     {
         VentanaTableroAleatorioFalsoSelecTablero ColorTablero= GetComponent<VentanaTableroAleatorioFalsoSelecTablero>();
         // The file name must exist before the new entry is added, because the entry stores it as

@@ -29,9 +29,9 @@ public class VentanasPausaYReiniciar : MonoBehaviour
 
         ObjAclararPantalla.SetActive(true);
         // The fade-in overlay is removed after 0.5 s of scaled time.
-        Invoke("ljahsdkjahsd", 0.5f);
+        Invoke("QuitarAclararPantalla", 0.5f);
     }
-    private void ljahsdkjahsd()
+    private void QuitarAclararPantalla()
     {
         Destroy(ObjAclararPantalla);
         enabled = true;
@@ -67,7 +67,7 @@ public class VentanasPausaYReiniciar : MonoBehaviour
                     // load during the fade.
                     enabled = false;
                     GetComponent<Azcios>().DestruirAnuncio();
-                    Invoke("AsdMenu", 0.5f);
+                    Invoke("IrAlMenu", 0.5f);
 
                     if (Directory.Exists(Application.persistentDataPath + "/Partida guardada"))
                     {
@@ -166,11 +166,11 @@ public class VentanasPausaYReiniciar : MonoBehaviour
         ModoVentana = 0;
         VentanaNuevaPartida.SetActive(false);
     }
-    void AsdMenu()
+    void IrAlMenu()
     {
         SceneManager.LoadScene("1Menu principal");
     }
-    void AsdReiniciar()
+    void ReiniciarNivel()
     {
         SceneManager.LoadScene("2Nivel");
     }
@@ -179,7 +179,7 @@ public class VentanasPausaYReiniciar : MonoBehaviour
         GetComponent<Azcios>().DestruirAnuncio();
         ObjOscurecerPantalla.SetActive(true);
         enabled = false;
-        Invoke("AsdMenu", 0.5f);
+        Invoke("IrAlMenu", 0.5f);
 
         if (Directory.Exists(Application.persistentDataPath + "/Partida guardada"))
         {
@@ -192,7 +192,7 @@ public class VentanasPausaYReiniciar : MonoBehaviour
         GetComponent<Azcios>().DestruirAnuncio();
         ObjOscurecerPantalla.SetActive(true);
         enabled = false;
-        Invoke("AsdReiniciar", 0.5f);
+        Invoke("ReiniciarNivel", 0.5f);
 
         if (Directory.Exists(Application.persistentDataPath + "/Partida guardada"))
         {
@@ -224,7 +224,7 @@ public class VentanasPausaYReiniciar : MonoBehaviour
         ObjOscurecerPantalla.SetActive(true);
         GetComponent<Azcios>().DestruirAnuncio();
         // "Yes" keeps the saved-game folder. "No" and the new-game paths delete it.
-        Invoke("AsdMenu", 0.5f);
+        Invoke("IrAlMenu", 0.5f);
     }
     public void BotonGUARDARPARTIDANo()
     {
@@ -233,7 +233,7 @@ public class VentanasPausaYReiniciar : MonoBehaviour
         print("BotonGUARDARPARTIDANo");
         ObjOscurecerPantalla.SetActive(true);
         GetComponent<Azcios>().DestruirAnuncio();
-        Invoke("AsdMenu", 0.5f);
+        Invoke("IrAlMenu", 0.5f);
 
         if (Directory.Exists(Application.persistentDataPath + "/Partida guardada"))
         {
@@ -248,7 +248,7 @@ public class VentanasPausaYReiniciar : MonoBehaviour
         print("Boton nueva partida Si");
         ObjOscurecerPantalla.SetActive(true);
         GetComponent<Azcios>().DestruirAnuncio();
-        Invoke("AsdReiniciar", 0.5f);
+        Invoke("ReiniciarNivel", 0.5f);
 
         if (Directory.Exists(Application.persistentDataPath + "/Partida guardada"))
         {
