@@ -276,7 +276,7 @@ public static class EscenaNivel
         juego.CantidadDeJugadores = cantidadJugadores;
         juego.CantidadDeDados = cantidadDados;
         juego.FichasJugadores = fichas;
-        juego.Datos = new MiKlase { DatosDeCadaJugador = new List<CMojo>(), DatosDeCadaDado = new List<CMarmota>() };
+        juego.Datos = new PartidaGuardada { DatosDeCadaJugador = new List<JugadorGuardado>(), DatosDeCadaDado = new List<DadoGuardado>() };
         juego.PadrePosicionesDeTodosLosJugadores = padrePosiciones.transform;
         juego.HijoCadaPosicion = new List<Transform>();
         juego.HijosPosicionesDeCadaJugadorDestruirAlInicio = hijosPosiciones;
@@ -344,7 +344,7 @@ public static class EscenaNivel
         generador.ObjRaycast = objRaycast.transform;
         generador.Posiciones = (Vector3[])Tableros.Direcciones.Clone();
         generador.Datos = Tableros.OpcionesPorDefecto();
-        generador.CantidadDeObstaculos = new DatosDatosDatos { datosss = new List<xdxdxdxdxdxd>() };
+        generador.CantidadDeObstaculos = new ObstaculosPorGenerar { datosss = new List<ObstaculoPorGenerar>() };
         generador.ObjetosDePapaCuadradosQueLeQuiteSuTagDeCuadrado = new List<GameObject>();
         generador.IntIndiceRotacionDeLaFlechaAnaranjada = new List<int>();
         generador.IntCasillaSeleccionadaEnBaseALaRotacionDeLaFlechaAnaranajada = new List<int>();

@@ -13,7 +13,7 @@ public class ManagerJuego : MonoBehaviour {
     public List<Transform> FichasJugadores;
 
     [Header("Datos que se guardaran")]
-    public MiKlase Datos;
+    public PartidaGuardada Datos;
     public Transform PadrePosicionesDeTodosLosJugadores;
     public List<Transform> HijoCadaPosicion;
 
@@ -259,7 +259,7 @@ public class ManagerJuego : MonoBehaviour {
             {
                 // On bad JSON the exception is caught and Datos keeps its earlier contents; a
                 // missing file also leaves Datos unchanged.
-                Datos = JsonUtility.FromJson<MiKlase>(json);
+                Datos = JsonUtility.FromJson<PartidaGuardada>(json);
 
                 print("Cargue: /Partida guardada/DadosDeLaPartidaGuardada.d");
                 return true;
@@ -284,7 +284,7 @@ public class ManagerJuego : MonoBehaviour {
         {
             // Entries are added, not replaced, so this assumes Datos starts with empty lists;
             // calling it twice leaves extra entries.
-            CMojo NuevoItem = new CMojo();
+            JugadorGuardado NuevoItem = new JugadorGuardado();
             NuevoItem.PosicionDelJugador = 0;
             NuevoItem.CastigoStop = false;
 
@@ -302,7 +302,7 @@ public class ManagerJuego : MonoBehaviour {
         //Dados
         for (int i = 0; i < CantidadDeDados; i++)
         {
-            CMarmota NuevoItem = new CMarmota();
+            DadoGuardado NuevoItem = new DadoGuardado();
 
             NuevoItem.PosicionDeEsteDadoX = 0;
             NuevoItem.PosicionDeEsteDadoY = 0;
@@ -1590,7 +1590,7 @@ public class ManagerJuego : MonoBehaviour {
 /// Saved state of a match: whose turn it is, every player and die, and the camera pose.
 /// </summary>
 [System.Serializable]
-public class MiKlase
+public class PartidaGuardada
 {
     /// <summary>
     /// Index into DatosDeCadaJugador, so it must stay below that list's count.
@@ -1599,9 +1599,9 @@ public class MiKlase
     public int TurnoDelJugador;
 
     [Header("Datos de todos los jugadores (2-4)")]
-    public List<CMojo> DatosDeCadaJugador;
+    public List<JugadorGuardado> DatosDeCadaJugador;
     [Header("Datos de todos los dados (1-4)")]
-    public List<CMarmota> DatosDeCadaDado;
+    public List<DadoGuardado> DatosDeCadaDado;
     [Header("Solo para la Camara")]
     public float CamaraPosX;
     [Header("Solo para la Camara")]
@@ -1620,7 +1620,7 @@ public class MiKlase
     public int TamanioDelTableroGeneradoAleatoriamente = 3;
 }
 [System.Serializable]
-public class CMojo
+public class JugadorGuardado
 {
     /// <summary>
     /// Square index on the board; 99 is the last square of a 10x10 board.
@@ -1637,7 +1637,7 @@ public class CMojo
     public float RotacionDeEstaFichaZ;
 }
 [System.Serializable]
-public class CMarmota
+public class DadoGuardado
 {
     public float PosicionDeEsteDadoX;
     public float PosicionDeEsteDadoY;

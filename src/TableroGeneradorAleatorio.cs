@@ -22,7 +22,7 @@ public class TableroGeneradorAleatorio : MonoBehaviour
     public TableroDatosQueSeGuardaran B;
 
     [Header("Actualizar la cantidad especifica que se generara")]
-    public DatosDatosDatos CantidadDeObstaculos;
+    public ObstaculosPorGenerar CantidadDeObstaculos;
 
 
     [Header("Solo: flechas anaranjadas")]
@@ -110,7 +110,7 @@ public class TableroGeneradorAleatorio : MonoBehaviour
 
             if (Datos.MisDatos[i].Mostrar)
             {
-                xdxdxdxdxdxd asd = new xdxdxdxdxdxd();
+                ObstaculoPorGenerar asd = new ObstaculoPorGenerar();
                 asd.NombreDelObstaculo = Datos.MisDatos[i].NombreDelObstaculo;
                 asd.IndiceObstaculo = i;
                 CantidadDeObstaculos.datosss.Add(asd);
@@ -408,12 +408,12 @@ public class TableroGeneradorAleatorio : MonoBehaviour
 
 }
 [System.Serializable]
-public class DatosDatosDatos
+public class ObstaculosPorGenerar
 {
-    public List<xdxdxdxdxdxd> datosss;
+    public List<ObstaculoPorGenerar> datosss;
 }
 [System.Serializable]
-public class xdxdxdxdxdxd
+public class ObstaculoPorGenerar
 {
     public string NombreDelObstaculo;
 

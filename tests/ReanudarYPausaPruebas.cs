@@ -175,7 +175,7 @@ public class ReanudarYPausaPruebas
         Assert.True(Juego.S<QuienComienzaPrimero>().VentanaQuienComienzaPrimero.activeSelf);
         Assert.True(MJ.FichasJugadores[0].gameObject.activeSelf);
         Assert.Equal(2, MJ.Datos.DatosDeCadaJugador.Count);
-        Assert.Equal(1, JsonUtility.FromJson<MiKlase>(File.ReadAllText(Guardada + "/DadosDeLaPartidaGuardada.d")).MODODEGUARDADO);
+        Assert.Equal(1, JsonUtility.FromJson<PartidaGuardada>(File.ReadAllText(Guardada + "/DadosDeLaPartidaGuardada.d")).MODODEGUARDADO);
         Arte.Botones["Quien0"]();
         Arte.Botones["Jugar0"]();
         Hasta(() => Juego.Dijo("turno del jugador numero 1"));
