@@ -183,7 +183,7 @@ public static class EscenaNivel
         // Who starts (QuienComienzaPrimero): one button per player slot, plus random.
         GameObject ventanaQuien = Arte.Objeto("VentanaQuienComienzaPrimero", canvas, false);
         canvasTextos[17] = Arte.Texto("TituloQuienComienza", ventanaQuien.transform);
-        GameObject[] botonones = new GameObject[4];
+        GameObject[] botones = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {
             int indice = i;
@@ -193,7 +193,7 @@ public static class EscenaNivel
                 ventanaQuien.SetActive(false);
             });
             b.GetComponent<Image>().color = ColoresJugadores[i];
-            botonones[i] = b.gameObject;
+            botones[i] = b.gameObject;
         }
         Button quienAleatorio = Boton("BotonQuienAleatorio", ventanaQuien.transform, "QuienAleatorio", () =>
         {
@@ -271,7 +271,7 @@ public static class EscenaNivel
         jugadores.Jugadores = datosJugadores;
 
         quien.VentanaQuienComienzaPrimero = ventanaQuien;
-        quien.Botonones = botonones;
+        quien.Botonones = botones;
 
         juego.CantidadDeJugadores = cantidadJugadores;
         juego.CantidadDeDados = cantidadDados;

@@ -484,25 +484,25 @@ public class ManagerJuego : MonoBehaviour {
     /// </summary>
     private void RevisarSiLosDadosYaNoSeEstanMoviento()
     {
-        bool jjj = true;
+        bool SinResultado = true;
         for (int i = 0; i < CantidadDeDados; i++)
         {
             if (!cmamut.DadosMoviendose[i])
             {
                 print("El dado " + i + " no se esta moviendo");
-                jjj = false;
+                SinResultado = false;
             }
             else
             {
                 print("[Return] Todavia se esta moviendo 1 o mas dados");
-                jjj = true;
+                SinResultado = true;
                 return;
             }
         }
 
-        // jjj ends true only when the loop never ran, which happens with zero dice; then nothing
-        // happens.
-        if (jjj) { print("If"); }
+        // SinResultado ends true only when the loop never ran, which happens with zero dice; then
+        // nothing happens.
+        if (SinResultado) { print("If"); }
         else
         {
             DarElResultadoDeLosDados();

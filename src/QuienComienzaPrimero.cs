@@ -24,32 +24,32 @@ public class QuienComienzaPrimero : MonoBehaviour
     public void ActualizarVentanaQuienComienza()
     {
         VentanaQuienComienzaPrimero.SetActive(true);
-        CargarJugadores xd = GetComponent<CargarJugadores>();
+        CargarJugadores CargadorDeJugadores = GetComponent<CargarJugadores>();
 
         // Only the first CantidadDeJugadores buttons are filled; the rest keep their prefab look
         // until they are destroyed below.
-        for (int i = 0; i < xd.CantidadDeJugadores; i++)
+        for (int i = 0; i < CargadorDeJugadores.CantidadDeJugadores; i++)
         {
-            Botonones[i].GetComponent<Image>().color = xd.Jugadores[i].ColorDelJugador;
+            Botonones[i].GetComponent<Image>().color = CargadorDeJugadores.Jugadores[i].ColorDelJugador;
 
-            if(xd.Jugadores[i].Humano)
+            if(CargadorDeJugadores.Jugadores[i].Humano)
             {
                 Botonones[i].transform.GetChild(0).GetComponent<Text>().text = TextoYo;
             }
             else
             {
-                Botonones[i].transform.GetChild(0).GetComponent<Text>().text = xd.TextoIA;
+                Botonones[i].transform.GetChild(0).GetComponent<Text>().text = CargadorDeJugadores.TextoIA;
             }
         }
 
         // Unused slots are destroyed rather than hidden, so Botonones[2] and [3] are no longer
         // usable after a two- or three-player game is set up.
-        if(xd.CantidadDeJugadores == 2)
+        if(CargadorDeJugadores.CantidadDeJugadores == 2)
         {
             Destroy(Botonones[2]);
             Destroy(Botonones[3]);
         }
-        else if(xd.CantidadDeJugadores == 3)
+        else if(CargadorDeJugadores.CantidadDeJugadores == 3)
         {
             Destroy(Botonones[3]);
         }

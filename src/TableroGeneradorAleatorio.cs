@@ -110,10 +110,10 @@ public class TableroGeneradorAleatorio : MonoBehaviour
 
             if (Datos.MisDatos[i].Mostrar)
             {
-                ObstaculoPorGenerar asd = new ObstaculoPorGenerar();
-                asd.NombreDelObstaculo = Datos.MisDatos[i].NombreDelObstaculo;
-                asd.IndiceObstaculo = i;
-                CantidadDeObstaculos.datosss.Add(asd);
+                ObstaculoPorGenerar NuevoObstaculo = new ObstaculoPorGenerar();
+                NuevoObstaculo.NombreDelObstaculo = Datos.MisDatos[i].NombreDelObstaculo;
+                NuevoObstaculo.IndiceObstaculo = i;
+                CantidadDeObstaculos.datosss.Add(NuevoObstaculo);
             }
         }
         // The first and last squares never get obstacles.
@@ -204,14 +204,14 @@ public class TableroGeneradorAleatorio : MonoBehaviour
             {
                 // A random free square becomes the arrow's start. Each pass rebuilds the list of
                 // its free neighbours among the 8 directions.
-                int RandomB = Random.Range(0, A.PosicionesDondeGenerareElNuevoTablero.Count);
-                INDICEFlechaInicial = A.PosicionesDondeGenerareElNuevoTablero[RandomB];
+                int IndiceCasillaAleatoria = Random.Range(0, A.PosicionesDondeGenerareElNuevoTablero.Count);
+                INDICEFlechaInicial = A.PosicionesDondeGenerareElNuevoTablero[IndiceCasillaAleatoria];
 
                 IntIndiceRotacionDeLaFlechaAnaranjada = new List<int>();
                 IntCasillaSeleccionadaEnBaseALaRotacionDeLaFlechaAnaranajada = new List<int>();
-                for (int xd = 0; xd < 8; xd++)
+                for (int direccion = 0; direccion < 8; direccion++)
                 {
-                    DescubrirAQuePosicionApuntaLaFlechaAnaranjada(xd);
+                    DescubrirAQuePosicionApuntaLaFlechaAnaranjada(direccion);
                 }
 
                 if(IntIndiceRotacionDeLaFlechaAnaranjada.Count == 0)
@@ -222,22 +222,22 @@ public class TableroGeneradorAleatorio : MonoBehaviour
                 }
                 else
                 {
-                    int Random2 = 0;
+                    int IndiceDireccionAleatoria = 0;
                     if (IntIndiceRotacionDeLaFlechaAnaranjada.Count == 1)
                     {
-                        Random2 = 0;
+                        IndiceDireccionAleatoria = 0;
                         INDICEFlechaFinal = IntCasillaSeleccionadaEnBaseALaRotacionDeLaFlechaAnaranajada[0];
                     }
                     else
                     {
-                        Random2 = Random.Range(0, IntIndiceRotacionDeLaFlechaAnaranjada.Count);
-                        INDICEFlechaFinal = IntCasillaSeleccionadaEnBaseALaRotacionDeLaFlechaAnaranajada[Random2];
+                        IndiceDireccionAleatoria = Random.Range(0, IntIndiceRotacionDeLaFlechaAnaranjada.Count);
+                        INDICEFlechaFinal = IntCasillaSeleccionadaEnBaseALaRotacionDeLaFlechaAnaranajada[IndiceDireccionAleatoria];
                     }
 
 
                     B.Datos.DatosTablero[INDICEFlechaInicial].TableroOcupado = true;
                     B.Datos.DatosTablero[INDICEFlechaInicial].Obstaculo = 0;
-                    B.Datos.DatosTablero[INDICEFlechaInicial].FlechaAnaranjadaRotacion = (IntIndiceRotacionDeLaFlechaAnaranjada[Random2]);
+                    B.Datos.DatosTablero[INDICEFlechaInicial].FlechaAnaranjadaRotacion = IntIndiceRotacionDeLaFlechaAnaranjada[IndiceDireccionAleatoria];
 
 
                     MarcarLaFlechaFinalOElDestinoDeLaFlechaInicial();
@@ -257,18 +257,18 @@ public class TableroGeneradorAleatorio : MonoBehaviour
 
                 // A random type with quota left goes on a random free square. The square leaves
                 // the free list, so no square is used twice.
-                int RandomA = Random.Range(0, CantidadDeObstaculos.datosss.Count);
-                int RandomB = Random.Range(0, A.PosicionesDondeGenerareElNuevoTablero.Count);
+                int IndiceTipoAleatorio = Random.Range(0, CantidadDeObstaculos.datosss.Count);
+                int IndiceCasillaAleatoria = Random.Range(0, A.PosicionesDondeGenerareElNuevoTablero.Count);
 
-                B.Datos.DatosTablero[A.PosicionesDondeGenerareElNuevoTablero[RandomB]].TableroOcupado = true;
-                B.Datos.DatosTablero[A.PosicionesDondeGenerareElNuevoTablero[RandomB]].Obstaculo = CantidadDeObstaculos.datosss[RandomA].IndiceObstaculo;
+                B.Datos.DatosTablero[A.PosicionesDondeGenerareElNuevoTablero[IndiceCasillaAleatoria]].TableroOcupado = true;
+                B.Datos.DatosTablero[A.PosicionesDondeGenerareElNuevoTablero[IndiceCasillaAleatoria]].Obstaculo = CantidadDeObstaculos.datosss[IndiceTipoAleatorio].IndiceObstaculo;
 
-                CantidadDeObstaculos.datosss[RandomA].CantidadDeObstaculosQueGenerare--;
-                A.PosicionesDondeGenerareElNuevoTablero.RemoveAt(RandomB);
+                CantidadDeObstaculos.datosss[IndiceTipoAleatorio].CantidadDeObstaculosQueGenerare--;
+                A.PosicionesDondeGenerareElNuevoTablero.RemoveAt(IndiceCasillaAleatoria);
 
-                if (CantidadDeObstaculos.datosss[RandomA].CantidadDeObstaculosQueGenerare < 1)
+                if (CantidadDeObstaculos.datosss[IndiceTipoAleatorio].CantidadDeObstaculosQueGenerare < 1)
                 {
-                    CantidadDeObstaculos.datosss.RemoveAt(RandomA);
+                    CantidadDeObstaculos.datosss.RemoveAt(IndiceTipoAleatorio);
                 }
 
 

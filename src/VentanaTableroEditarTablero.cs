@@ -395,9 +395,9 @@ public class VentanaTableroEditarTablero : MonoBehaviour
                                         // stored rotation is 8, the value used for "no arrow".
                                         Rotacion = Mathf.Clamp(Rotacion, 0, 7);
                                         ObjRaycast.position = PrefabTablero.GetComponent<TableroValoresPorDefecto>().PapaCuadrados.transform.GetChild(Indice).transform.position + Posiciones[Rotacion];
-                                        Ray rayyyy = new Ray(ObjRaycast.position, Vector3.down);
+                                        Ray rayo = new Ray(ObjRaycast.position, Vector3.down);
                                         RaycastHit hit2;
-                                        if (Physics.Raycast(rayyyy, out hit2, 4f)) {
+                                        if (Physics.Raycast(rayo, out hit2, 4f)) {
                                             if (hit2.transform.tag == "Cuadrado") {
                                                 int indiceDestino = Convert.ToInt16(hit2.transform.name);print("Toque el cuadrado: "+ indiceDestino);
                                                 // If the destination is a one-arrow target (-1),

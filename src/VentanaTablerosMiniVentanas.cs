@@ -57,25 +57,25 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
     }
     private void EliminarTableroExterno()
     {
-        VentanaTableroAleatorioFalsoSelecTablero ColorTablero= GetComponent<VentanaTableroAleatorioFalsoSelecTablero>();
+        VentanaTableroAleatorioFalsoSelecTablero SelecTablero= GetComponent<VentanaTableroAleatorioFalsoSelecTablero>();
         // Deletes the selected board's file first, then its list entry, so the path is built while
         // the entry still exists. The path folder comes from the size, e.g. size 6 gives
         // "/Tableros/Creados/6x6/<ruta>.d".
-        GetComponent<TableroActualizarTablero>().PrefabTablero.GetComponent<TableroDatosQueSeGuardaran>().Borrar(Application.persistentDataPath+ "/Tableros/Creados/"+ ColorTablero.Datos.IndiceTamanio+ "x"+ ColorTablero.Datos.IndiceTamanio+ "/"+ ColorTablero.Datos.datos[ColorTablero.Datos.IndiceTamanio].TablerosCreados[ColorTablero.Datos.TableroSeleccionado].RutaDelTablero+ ".d");
-        ColorTablero.Datos.datos[ColorTablero.Datos.IndiceTamanio].TablerosCreados.RemoveAt(ColorTablero.Datos.TableroSeleccionado);
+        GetComponent<TableroActualizarTablero>().PrefabTablero.GetComponent<TableroDatosQueSeGuardaran>().Borrar(Application.persistentDataPath+ "/Tableros/Creados/"+ SelecTablero.Datos.IndiceTamanio+ "x"+ SelecTablero.Datos.IndiceTamanio+ "/"+ SelecTablero.Datos.datos[SelecTablero.Datos.IndiceTamanio].TablerosCreados[SelecTablero.Datos.TableroSeleccionado].RutaDelTablero+ ".d");
+        SelecTablero.Datos.datos[SelecTablero.Datos.IndiceTamanio].TablerosCreados.RemoveAt(SelecTablero.Datos.TableroSeleccionado);
         // After a deletion the selection always falls back to the 8x8 list, whatever size was
         // deleted from.
-        ColorTablero.Datos.IndiceTamanio=8;
+        SelecTablero.Datos.IndiceTamanio=8;
         // With one 8x8 board or fewer, index 0 is taken without searching. With several, the entry
         // whose path is "Predeterminado" is searched for; if none matches, TableroSeleccionado
         // keeps its old value.
-        if(ColorTablero.Datos.datos[8].TablerosCreados.Count>1)
+        if(SelecTablero.Datos.datos[8].TablerosCreados.Count>1)
         {
             for(int i=0;i<GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[8].TablerosCreados.Count;i++)
             {
-                if(ColorTablero.Datos.datos[8].TablerosCreados[i].RutaDelTablero =="Predeterminado")
+                if(SelecTablero.Datos.datos[8].TablerosCreados[i].RutaDelTablero =="Predeterminado")
                 {
-                    ColorTablero.Datos.TableroSeleccionado=i;
+                    SelecTablero.Datos.TableroSeleccionado=i;
                     print("El tablero (8x8)PREDETERMINADO esta en la posicion: "+i);
                     break;
                 }
@@ -83,7 +83,7 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
         }
         else
         {
-            ColorTablero.Datos.TableroSeleccionado=0;
+            SelecTablero.Datos.TableroSeleccionado=0;
         }
         // The camera position and rotation are indexed by board size, so they must be set after
         // IndiceTamanio becomes 8.
@@ -97,7 +97,7 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
         GetComponent<TableroActualizarTablero>().Actualizar();
         // The selection is saved only after the list and the selection are both updated, so the
         // saved data never points at the removed entry.
-        ColorTablero.Guardar();
+        SelecTablero.Guardar();
         BotonEditar.SetActive(false);
         BotonBorrar.SetActive(false);
         GetComponent<TableroActualizarTablero>().PrefabTablero.SetActive(true);
@@ -141,62 +141,62 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
     }
     private void AgregarTablero()
     {
-        VentanaTableroAleatorioFalsoSelecTablero ColorTablero= GetComponent<VentanaTableroAleatorioFalsoSelecTablero>();
+        VentanaTableroAleatorioFalsoSelecTablero SelecTablero= GetComponent<VentanaTableroAleatorioFalsoSelecTablero>();
         // The file name must exist before the new entry is added, because the entry stores it as
         // RutaDelTablero.
         GenerarRutaQueNoExista();
-        ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Add(new CMamutxD());
+        SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Add(new CMamutxD());
         // The new entry is always the last one before sorting, so Count-1 addresses it.
-        ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count-1].NombreDelTablero= InputFieldAgregar.text;
-        ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count-1].RutaDelTablero= NuevaRutaDelTablero;
-        if(ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count>1)
+        SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count-1].NombreDelTablero= InputFieldAgregar.text;
+        SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count-1].RutaDelTablero= NuevaRutaDelTablero;
+        if(SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count>1)
         {
             print("[V]Ordenar alfabeticamente");
-            string[] NombresTableros= new string [ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count];
-            string[] RutasTableros= new string [ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count];
-            for(int i=0;i<ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count;i++)
+            string[] NombresTableros= new string [SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count];
+            string[] RutasTableros= new string [SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count];
+            for(int i=0;i<SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count;i++)
             {
-                NombresTableros[i]= ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].NombreDelTablero;
-                RutasTableros[i]= ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].RutaDelTablero;
+                NombresTableros[i]= SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].NombreDelTablero;
+                RutasTableros[i]= SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].RutaDelTablero;
             }
             // Names are sorted and paths follow them in parallel, which keeps each name paired
             // with its file. Ordinal name order is kept as the list order.
             Array.Sort(NombresTableros,RutasTableros);
-            for(int i=0;i<ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count;i++)
+            for(int i=0;i<SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count;i++)
             {
-                ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].NombreDelTablero= NombresTableros[i];
-                ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].RutaDelTablero= RutasTableros[i];
+                SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].NombreDelTablero= NombresTableros[i];
+                SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].RutaDelTablero= RutasTableros[i];
             }
         }
-        ColorTablero.Datos.IndiceTamanio=ColorTablero.Datos.AgregarTableroIndiceTamanio;
+        SelecTablero.Datos.IndiceTamanio=SelecTablero.Datos.AgregarTableroIndiceTamanio;
         // After sorting, the new board is found again by name. This relies on names in one size
         // being unique, which the input check enforces.
-        if(ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count>1)
+        if(SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count>1)
         {
-            for(int i=0;i<GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count;i++)
+            for(int i=0;i<GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count;i++)
             {
-                if(ColorTablero.Datos.datos[ColorTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].NombreDelTablero ==InputFieldAgregar.text)
+                if(SelecTablero.Datos.datos[SelecTablero.Datos.AgregarTableroIndiceTamanio].TablerosCreados[i].NombreDelTablero ==InputFieldAgregar.text)
                 {
-                    print("("+ColorTablero.Datos.IndiceTamanio+"x"+ ColorTablero.Datos.IndiceTamanio+ ") -> "+i);
-                    ColorTablero.Datos.TableroSeleccionado=i;
+                    print("("+SelecTablero.Datos.IndiceTamanio+"x"+ SelecTablero.Datos.IndiceTamanio+ ") -> "+i);
+                    SelecTablero.Datos.TableroSeleccionado=i;
                     break;
                 }
             }
         }
         else
         {
-            ColorTablero.Datos.TableroSeleccionado=0;
+            SelecTablero.Datos.TableroSeleccionado=0;
         }
         GetComponent<VentanaTableroEditarTablero>().camara.transform.position = GetComponent<VentanaTableroEditarTablero>().SELECCIONARCamaraPos[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio];
         GetComponent<VentanaTableroEditarTablero>().camara.transform.eulerAngles = GetComponent<VentanaTableroEditarTablero>().SELECCIONARCamaraRot[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.IndiceTamanio];
         BotonEditar.SetActive(true);
         BotonBorrar.SetActive(true);
-        GetComponent<TableroActualizarTablero>().PrefabTablero= Instantiate(GetComponent<TableroActualizarTablero>().PrefabTableros[ColorTablero.Datos.IndiceTamanio]);
+        GetComponent<TableroActualizarTablero>().PrefabTablero= Instantiate(GetComponent<TableroActualizarTablero>().PrefabTableros[SelecTablero.Datos.IndiceTamanio]);
         GetComponent<TableroActualizarTablero>().Actualizar();
         // The new empty board is saved under the fresh name in the folder for its size, e.g. size
         // 4 gives "4x4/<name>.d".
-        GetComponent<TableroActualizarTablero>().PrefabTablero.GetComponent<TableroDatosQueSeGuardaran>().Guardar(Application.persistentDataPath+ "/Tableros/Creados/"+ ColorTablero.Datos.IndiceTamanio+ "x"+  ColorTablero.Datos.IndiceTamanio+ "/"+ NuevaRutaDelTablero+ ".d");
-        ColorTablero.Guardar();
+        GetComponent<TableroActualizarTablero>().PrefabTablero.GetComponent<TableroDatosQueSeGuardaran>().Guardar(Application.persistentDataPath+ "/Tableros/Creados/"+ SelecTablero.Datos.IndiceTamanio+ "x"+  SelecTablero.Datos.IndiceTamanio+ "/"+ NuevaRutaDelTablero+ ".d");
+        SelecTablero.Guardar();
         GetComponent<VentanaTableroEditarLosColoresDelTablero>().ActualizarAlmacenadorDeTodo("Boton 'Agregar tablero'");
         VentanaNegraCargando.SetActive(false);
     }
@@ -235,16 +235,16 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
     {
         // Remembers whether the field still holds the default suggestion, so it is regenerated for
         // the new size. A name the user typed is kept.
-        bool HhhhhhIgual=false;
+        bool EraElNombrePredeterminado=false;
         if(TextoMiTablero+(GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count+1) ==InputFieldAgregar.text)
         {
             print("Es igual");
-            HhhhhhIgual=true;
+            EraElNombrePredeterminado=true;
         }
         else
         {
             print("No es igual");
-            HhhhhhIgual=false;
+            EraElNombrePredeterminado=false;
         }//Si es igual al nombre predeterminado del tablero, se actualiza con el nuevo tamaño
         GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.AgregarTableroIndiceTamanio+=i;
         // Wraps the size between 3 and 10: going below 3 jumps to 10, and going above 10 jumps to
@@ -258,7 +258,7 @@ public class VentanaTablerosMiniVentanas : MonoBehaviour
             GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.AgregarTableroIndiceTamanio=3;
         }
         TextoXxX.text=GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.AgregarTableroIndiceTamanio+ "x"+ GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.AgregarTableroIndiceTamanio;
-        if(HhhhhhIgual)
+        if(EraElNombrePredeterminado)
         {
             InputFieldAgregar.text=TextoMiTablero+(GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.datos[GetComponent<VentanaTableroAleatorioFalsoSelecTablero>().Datos.AgregarTableroIndiceTamanio].TablerosCreados.Count+1);
         }

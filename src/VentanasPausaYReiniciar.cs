@@ -43,9 +43,9 @@ public class VentanasPausaYReiniciar : MonoBehaviour
     {
 
     }
-    public void CambiarVariableModoVentana(int xd)
+    public void CambiarVariableModoVentana(int Modo)
     {
-        ModoVentana = xd;
+        ModoVentana = Modo;
     }
     // Update is called once per frame
     void Update()
