@@ -90,7 +90,6 @@ private void Start()
 
 private void ActualizarIdiomas()
 {
-TextoEscogido = new string [0]; // Forma 1 de CLEAR
 TextoEscogido = TextosIdiomas[IndiceIdioma].text.Split("\n"[0]);
 
 CanvasTextos[0].text = TextoEscogido[0];
