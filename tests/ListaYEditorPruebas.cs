@@ -1,4 +1,4 @@
-// Board list and board editor (JOBS.md M4-M8), driven through the menu scene as its buttons do.
+// Board list and board editor, driven through the menu scene as its buttons do.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -74,7 +74,7 @@ public class ListaYEditorPruebas
     }
 
     [Fact]
-    public void M4ListaEligeMuestraYGuardaElTablero()
+    public void ListaEligeMuestraYGuardaElTablero()
     {
         Menu();
         Sel.AbrirVentanaSELECTABLERO();
@@ -112,7 +112,7 @@ public class ListaYEditorPruebas
     }
 
     [Fact]
-    public void M5AgregarCreaElTableroVacioYLoSelecciona()
+    public void AgregarCreaElTableroVacioYLoSelecciona()
     {
         Menu();
         Sel.AbrirVentanaSELECTABLERO();
@@ -134,7 +134,7 @@ public class ListaYEditorPruebas
     }
 
     [Fact]
-    public void M6RenombrarDesdeLaListaReordenaYMantieneLaSeleccion()
+    public void RenombrarDesdeLaListaReordenaYMantieneLaSeleccion()
     {
         Menu();
         Sel.AbrirVentanaSELECTABLERO();
@@ -157,7 +157,7 @@ public class ListaYEditorPruebas
     }
 
     [Fact]
-    public void M7BorrarDesdeLaListaYDesdeElTableroMostrado()
+    public void BorrarDesdeLaListaYDesdeElTableroMostrado()
     {
         Menu();
         Sel.AbrirVentanaSELECTABLERO();
@@ -190,7 +190,7 @@ public class ListaYEditorPruebas
     }
 
     [Fact]
-    public void M8EditarPonerFlechaRevertirQuitarGuardarYDescartar()
+    public void EditarPonerFlechaRevertirQuitarGuardarYDescartar()
     {
         EditarNuevo();
         string ruta = Archivo(8, Lista(8)[Sel.Datos.TableroSeleccionado].RutaDelTablero);

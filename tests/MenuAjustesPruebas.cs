@@ -1,5 +1,5 @@
-// Menu settings (JOBS.md M1, M2, M3, M9-M13): each job driven through the menu scene as its buttons
-// do, then the rules these jobs rest on.
+// Menu settings: each job driven through the menu scene as its buttons do, then the rules these
+// jobs rest on.
 using System;
 using System.IO;
 using System.Reflection;
@@ -38,10 +38,10 @@ public class MenuAjustesPruebas
     static string TextoFlechas(VentanaTableroAleatorioOpciones o) => o.Botones[0].transform.GetChild(2).GetComponent<Text>().text;
     static string Opciones => Path.Combine(Juego.Datos, "VentanaTableroAleatorioOpciones.d");
 
-    // ---- M1 Idioma ----
+    // ---- Idioma ----
 
     [Fact]
-    public void M1_CambiarIdiomaReescribeTodasLasVentanasYSeGuarda()
+    public void CambiarIdiomaReescribeTodasLasVentanasYSeGuarda()
     {
         Menu();
         Idioma idioma = S<Idioma>();
@@ -73,7 +73,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M1_ElPrimerInicioSigueAlSistemaYLoGuarda()
+    public void ElPrimerInicioSigueAlSistemaYLoGuarda()
     {
         foreach ((SystemLanguage sistema, int indice, string jugar, string humano, string ia) in new[] {
             (SystemLanguage.Spanish, 0, "Jugar", "Humano", "IA"), (SystemLanguage.English, 1, "Play", "Human", "AI"), (SystemLanguage.French, 1, "Play", "Human", "AI") })
@@ -89,10 +89,10 @@ public class MenuAjustesPruebas
         Assert.True(Juego.Dijo("Ingles por defecto"));
     }
 
-    // ---- M2 Modo aleatorio ----
+    // ---- Modo aleatorio ----
 
     [Fact]
-    public void M2_ModoAleatorioYTamanioSeAlternanYSeGuardan()
+    public void ModoAleatorioYTamanioSeAlternanYSeGuardan()
     {
         Menu();
         VentanaTablero v = S<VentanaTablero>();
@@ -124,10 +124,10 @@ public class MenuAjustesPruebas
         Juego.SinExcepciones();
     }
 
-    // ---- M3 Opciones del tablero aleatorio ----
+    // ---- Opciones del tablero aleatorio ----
 
     [Fact]
-    public void M3_LasOpcionesSeGuardanYSeVenAlSiguienteInicioYEnElNivel()
+    public void LasOpcionesSeGuardanYSeVenAlSiguienteInicioYEnElNivel()
     {
         Menu();
         VentanaTableroAleatorioOpciones o = S<VentanaTableroAleatorioOpciones>();
@@ -159,7 +159,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M3_ElUltimoObstaculoNoSeQuitaYLosCiclosVuelven()
+    public void ElUltimoObstaculoNoSeQuitaYLosCiclosVuelven()
     {
         Menu();
         VentanaTableroAleatorioOpciones o = S<VentanaTableroAleatorioOpciones>();
@@ -197,7 +197,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M3_UnArchivoDeOpcionesConOtroTipoNoSeLee()
+    public void UnArchivoDeOpcionesConOtroTipoNoSeLee()
     {
         Juego.Nuevo();
         Directory.CreateDirectory(Juego.Datos);
@@ -208,10 +208,10 @@ public class MenuAjustesPruebas
         Assert.False(Juego.Dijo("Cargue: VentanaTableroAleatorioOpciones"));
     }
 
-    // ---- M9 Diamantes y bordes celestes ----
+    // ---- Diamantes y bordes celestes ----
 
     [Fact]
-    public void M9_DiamantesYBordesCambianElTableroYSeGuardan()
+    public void DiamantesYBordesCambianElTableroYSeGuardan()
     {
         Menu();
         VentanaTableroBoolDiamantes d = S<VentanaTableroBoolDiamantes>();
@@ -240,7 +240,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M9_SoloLasCasillasDeDiamanteLibresCambian()
+    public void SoloLasCasillasDeDiamanteLibresCambian()
     {
         Menu();
         // 12 is a diamond square taken by a Stop
@@ -262,10 +262,10 @@ public class MenuAjustesPruebas
         Juego.SinExcepciones();
     }
 
-    // ---- M10 Velocidad ----
+    // ---- Velocidad ----
 
     [Fact]
-    public void M10_LaVelocidadSeGuardaYElNivelReanudaAEsaVelocidad()
+    public void LaVelocidadSeGuardaYElNivelReanudaAEsaVelocidad()
     {
         Menu();
         Assert.Equal(1f, Time.timeScale);
@@ -288,7 +288,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M10_NormalEnElIndice3RojoPasado6YVuelveAlPrincipio()
+    public void NormalEnElIndice3RojoPasado6YVuelveAlPrincipio()
     {
         Menu();
         EditarVelocidad e = S<EditarVelocidad>();
@@ -307,10 +307,10 @@ public class MenuAjustesPruebas
         Juego.SinExcepciones();
     }
 
-    // ---- M11 Marcos rojos del tutorial ----
+    // ---- Marcos rojos del tutorial ----
 
     [Fact]
-    public void M11_ElTutorialAvanzaYAlTerminarQuitaLosMarcos()
+    public void ElTutorialAvanzaYAlTerminarQuitaLosMarcos()
     {
         Menu();
         ManagerTutorialMarcosRojos t = S<ManagerTutorialMarcosRojos>();
@@ -345,7 +345,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M11_LosPasosFueraDeOrdenSeIgnoran()
+    public void LosPasosFueraDeOrdenSeIgnoran()
     {
         Menu();
         ManagerTutorialMarcosRojos t = S<ManagerTutorialMarcosRojos>();
@@ -366,10 +366,10 @@ public class MenuAjustesPruebas
         Juego.SinExcepciones();
     }
 
-    // ---- M12 Toast del color aleatorio ----
+    // ---- Toast del color aleatorio ----
 
     [Fact]
-    public void M12_ElToastDelColorAleatorioSaleCincoVecesComoMucho()
+    public void ElToastDelColorAleatorioSaleCincoVecesComoMucho()
     {
         const string toast = "[toast largo] Cuando selecciones [V]Aleatorio";
         Menu();
@@ -387,10 +387,10 @@ public class MenuAjustesPruebas
         Juego.SinExcepciones();
     }
 
-    // ---- M13 Quitar anuncios / donar ----
+    // ---- Quitar anuncios / donar ----
 
     [Fact]
-    public void M13_LaTiendaSinPagarCancelaYLosAnunciosSiguen()
+    public void LaTiendaSinPagarCancelaYLosAnunciosSiguen()
     {
         Menu();
         Assert.Equal("Donar (Eliminar anuncios)", S<IAPkomhprar>().TextoBotonDonarDelMenu.text);
@@ -408,7 +408,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M13_ConLaTiendaAprobadaSeQuitanLosAnunciosParaSiempre()
+    public void ConLaTiendaAprobadaSeQuitanLosAnunciosParaSiempre()
     {
         Menu();
         Iappai iappai = S<Iappai>();
@@ -437,7 +437,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M13_DonacionHechaLaPrimeraYLaSegundaVez()
+    public void DonacionHechaLaPrimeraYLaSegundaVez()
     {
         Menu();
         IAPkomhprar d = S<IAPkomhprar>();
@@ -457,7 +457,7 @@ public class MenuAjustesPruebas
     }
 
     [Fact]
-    public void M13_ElTipSaleEnElIdiomaActual()
+    public void ElTipSaleEnElIdiomaActual()
     {
         Menu();
         string Tip(string archivo) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Idiomas", archivo));

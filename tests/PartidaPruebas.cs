@@ -59,7 +59,7 @@ public class PartidaPruebas
     }
 
     [Fact]
-    public void N1_PartidaNuevaEnElTableroElegidoConLosJugadoresYDadosDeLaEscena()
+    public void PartidaNuevaEnElTableroElegidoConLosJugadoresYDadosDeLaEscena()
     {
         Juego.Nuevo();
         // The menu's chosen board (8x8 "Predeterminado") with a Stop on square 4 in its file.
@@ -106,7 +106,7 @@ public class PartidaPruebas
     }
 
     [Fact]
-    public void N2_PartidaNuevaEnUnTableroAleatorioConLasOpcionesDelMenu()
+    public void PartidaNuevaEnUnTableroAleatorioConLasOpcionesDelMenu()
     {
         Juego.Nuevo();
         Juego.Escena("1Menu principal");
@@ -178,7 +178,7 @@ public class PartidaPruebas
     }
 
     [Fact]
-    public void N3_QuienComienza_LaIAElegidaJuegaSolaYElAleatorioEligeAUnJugador()
+    public void QuienComienza_LaIAElegidaJuegaSolaYElAleatorioEligeAUnJugador()
     {
         ManagerJuego m = Partida(2, 1, true, false);
         QuienComienzaPrimero quien = Juego.S<QuienComienzaPrimero>();
@@ -208,7 +208,7 @@ public class PartidaPruebas
     }
 
     [Fact]
-    public void N4_UnTurno_TiraMarcaMueveYEchaAlInicioAlQueEstabaAhi()
+    public void UnTurno_TiraMarcaMueveYEchaAlInicioAlQueEstabaAhi()
     {
         ManagerJuego m = Partida(2, 1, true, true);
         Arte.Botones["Quien0"]();

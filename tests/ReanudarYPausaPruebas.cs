@@ -1,5 +1,5 @@
-// Issue 7: autosave and resume (N5), pause windows and ads (N6), saving the random board after
-// the game (N7), and the small scripts (S1-S3), each driven from the menu as a player would.
+// Autosave and resume, pause windows and ads, saving the random board after the game, and the
+// small scripts, each driven from the menu as a player would.
 using System;
 using System.IO;
 using System.Linq;
@@ -69,7 +69,7 @@ public class ReanudarYPausaPruebas
         }
     }
 
-    // N5: a match left with "save" goes on where it was at the next start of the level.
+    // A match left with "save" goes on where it was at the next start of the level.
     [Fact]
     public void LaPartidaGuardadaSeReanudaDondeQuedo()
     {
@@ -101,7 +101,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N5 modes 1 and 3: "who starts" opens again; a rolled number is shown and the piece moves on.
+    // Modes 1 and 3: "who starts" opens again; a rolled number is shown and the piece moves on.
     [Fact]
     public void ReanudaQuienComienzaYElNumeroTirado()
     {
@@ -132,7 +132,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N5: a random board comes back from its saved file at its saved size, whatever the menu's
+    // A random board comes back from its saved file at its saved size, whatever the menu's
     // size is now; the saved Stop marks are shown again.
     [Fact]
     public void ReanudaElTableroAleatorioYLasMarcasDeStop()
@@ -162,7 +162,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N5: a damaged saved match is reported and a new match starts, which saves over it.
+    // A damaged saved match is reported and a new match starts, which saves over it.
     [Fact]
     public void UnaPartidaGuardadaDaniadaSeAvisaYEmpiezaOtra()
     {
@@ -182,7 +182,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N6: Escape and M open and close the windows; the banner shows while paused.
+    // Escape and M open and close the windows; the banner shows while paused.
     [Fact]
     public void EscapeYMAbrenYCierranLasVentanas()
     {
@@ -220,7 +220,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N6: "save?" yes keeps the saved match, no deletes it; new game yes restarts and deletes it.
+    // "save?" yes keeps the saved match, no deletes it; new game yes restarts and deletes it.
     [Fact]
     public void GuardarSiNoYNuevaPartida()
     {
@@ -251,7 +251,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N6 after the end, and N7: the board is saved once, Escape closes the save-board window, then
+    // After the end: the board is saved once, Escape closes the save-board window, then
     // goes to the menu; the menu lists the board and loads it; the next one gets the next name.
     [Fact]
     public void TrasElFinalSeGuardaElTableroYSeVaAlMenu()
@@ -299,7 +299,7 @@ public class ReanudarYPausaPruebas
         Juego.SinExcepciones();
     }
 
-    // N6: the end window's menu and restart leave the level and delete the saved match; with ads
+    // The end window's menu and restart leave the level and delete the saved match; with ads
     // removed no banner or video is shown.
     [Fact]
     public void VentanaFinalMenuYReiniciarSinAnuncios()
@@ -330,7 +330,7 @@ public class ReanudarYPausaPruebas
 
     static GameObject Pruebas() => Host.SceneObjects.Single(g => g.name == "Pruebas");
 
-    // S1: key C prints the int and float remainders by 6.
+    // Key C prints the int and float remainders by 6.
     [Fact]
     public void TeclaCImprimeLosResiduos()
     {
@@ -342,7 +342,7 @@ public class ReanudarYPausaPruebas
         Assert.True(Juego.Dijo("(Float)" + (20.5f % 6)));
     }
 
-    // S2: GetBetweenValue is the place of a value between min and max, clamped to 0..1.
+    // GetBetweenValue is the place of a value between min and max, clamped to 0..1.
     [Fact]
     public void GetBetweenValueQuedaEntre0Y1()
     {
@@ -354,7 +354,7 @@ public class ReanudarYPausaPruebas
         Assert.Equal(1f, m.GetBetweenValue(60, 90, 120));
     }
 
-    // S3: DosMateriales turns its material red when it starts.
+    // DosMateriales turns its material red when it starts.
     [Fact]
     public void DosMaterialesSePoneRojo()
     {
